@@ -1,0 +1,11 @@
+namespace Nortadex.Drivers.FusionGC.Control.Hardware
+{
+    /// <summary>
+    /// Each call is expected to hand back a new hardware layer, which the caller owns and must
+    /// dispose.
+    /// </summary>
+    public interface IHardwareLayerFactory
+    {
+        IHardwareLayer CreateNewHardwareLayer();
+    }
+}
