@@ -1,4 +1,5 @@
 using Agilent.RapidControl.DataInterfaces;
+using Agilent.RapidControl.KeyValueIdentificationInterfaces;
 using Agilent.RapidControl.KeyValueInterfaces;
 
 namespace Persistent.Drivers.Libraries.RCnet
@@ -9,5 +10,12 @@ namespace Persistent.Drivers.Libraries.RCnet
     public interface IRCKeySetValue
     {
         void SetKeyValue(IRCKeyValue keyValue);
+    }
+
+    /// <summary>
+    /// A key bound to a parameter: read as key/value and identification, written through SetKeyValue.
+    /// </summary>
+    public interface IKeyValue : IRCKeyValue, IRCKeyIdentification, IRCKeySetValue
+    {
     }
 }

@@ -32,7 +32,7 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
         {
             // Every trace shares the temperature axis title; traceNumber and configuration are not
             // used here.
-            return Persistent.Drivers.Utilities.Units.Tools.UnitToString(Persistent.Drivers.Utilities.Units.Unit.Temperature);
+            return Persistent.Drivers.Utilities.Units.Tools.UnitToString(Persistent.Drivers.Utilities.Units.Unit.DegreeCelsius);
         }
 
         /// <summary>
@@ -49,7 +49,7 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
         {
             // Kept in step with GetAuxTraceAxisTitle so the unit and the axis title both say
             // temperature.
-            return Persistent.Drivers.Utilities.Units.Unit.Temperature;
+            return Persistent.Drivers.Utilities.Units.Unit.DegreeCelsius;
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
     /// Configuration parameters class.
     /// </summary>
     [DataContract]
-    public class ConfigurationParameters
+    public class ConfigurationParametersContract
     {
         /// <summary>
         /// Gets the serial number.

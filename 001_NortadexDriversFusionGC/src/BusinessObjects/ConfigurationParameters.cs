@@ -400,11 +400,11 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
             // Any value other than PSI is treated as kPa.
             if (PressureUnit.PSI == this.PressureDisplayUnit.ValueAsEnum)
             {
-                return Unit.Pressure_psi;
+                return Unit.PSI;
             }
             else
             {
-                return Unit.Pressure_kPa;
+                return Unit.KPascal;
             }
         }
 

@@ -75,7 +75,7 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
             this.MaxColumnTemperature = new NumericalColumnParameter<int>(
                 "MaxColumnTemperature",
                 Nortadex.Drivers.FusionGC.Resource.Resources.MaxColumnTemperature,
-                Unit.Temperature);
+                Unit.DegreeCelsius);
 
             // Six labels must line up with the InjectorType values in order; the last one is the
             // NA label.
@@ -123,7 +123,7 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
             this.InjectTimeMaxLimit = new NumericalColumnParameter<int>(
                 "InjectTimeMaxLimit",
                 "Inject time maximum limit",
-                Unit.Time_sec);
+                Unit.Seconds);
 
             // Columns must all exist before AddRows so each new row gets a cell in every column.
             this.ModuleInformationTable.AddColumn(this.InstrumentModuleName);

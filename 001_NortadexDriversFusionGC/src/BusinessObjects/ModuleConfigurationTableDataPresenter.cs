@@ -15,6 +15,16 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
         private ModuleConfigurationParameters mModuleConfiguration;
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="GeneralModuleInformationTableDataPresenter"/> class over the module information table.
+        /// </summary>
+        /// <param name="moduleConfiguration">The module configuration.</param>
+        public GeneralModuleInformationTableDataPresenter(ModuleConfigurationParameters moduleConfiguration)
+            : base(moduleConfiguration.ModuleInformationTable)
+        {
+            this.mModuleConfiguration = moduleConfiguration;
+        }
+
+        /// <summary>
         /// Gets the display name of the table.
         /// </summary>
         /// <value>
@@ -57,6 +67,16 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
         /// </summary>
         // Justification: Alias for ModuleConfigurationParameters.
         private ModuleConfigurationParameters mModuleConfiguration;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="SpecificModuleConfigurationTableDataPresenter"/> class over the module information table.
+        /// </summary>
+        /// <param name="moduleConfiguration">The module configuration.</param>
+        public SpecificModuleConfigurationTableDataPresenter(ModuleConfigurationParameters moduleConfiguration)
+            : base(moduleConfiguration.ModuleInformationTable)
+        {
+            this.mModuleConfiguration = moduleConfiguration;
+        }
 
         /// <summary>Gets the display name of the table.</summary>
         /// <value>The display name of the table.</value>

@@ -41,36 +41,36 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
             this.DetectorType = detectorID;
             this.DisableModule = new BooleanParameter("DisableModule", Resources.DisableModule, false, Resources.Yes, Resources.No);
 
-            this.InjectorTemperature = new NumericalParameter<int>("InjectorTemperature", Resources.Temperature, 90, Unit.Temperature1);
+            this.InjectorTemperature = new NumericalParameter<int>("InjectorTemperature", Resources.Temperature, 90, Unit.DegreeCelsius);
             // Injector temperature stays limited to 20 to 100 and is not changed by
             // UpdateParameterBounds.
             this.InjectorTemperature.Bounds = new Bounds<int>(20, 100);
-            this.InjectTime = new NumericalParameter<int>("InjectTime", Resources.InjectTime, 30, Unit.Time1);
+            this.InjectTime = new NumericalParameter<int>("InjectTime", Resources.InjectTime, 30, Unit.mSeconds);
 
-            this.BackFlushTime = new NumericalParameter<int>("BackflushTime", Resources.BackflushTime, 2, Unit.Time);
+            this.BackFlushTime = new NumericalParameter<int>("BackflushTime", Resources.BackflushTime, 2, Unit.Seconds);
 
             string[] dataRatesTCD2 = new string[] { Resources.Fifty, Resources.OneHundred, Resources.TwoHundred, Resources.FourHundred };
-            this.TCDDataRate2 = new EnumParameter<DataRateTCD2>("TCDDataRate2", Resources.DataRate, Unit.Data, dataRatesTCD2, DataRateTCD2.TwoHundred);
+            this.TCDDataRate2 = new EnumParameter<DataRateTCD2>("TCDDataRate2", Resources.DataRate, Unit.Hertz, dataRatesTCD2, DataRateTCD2.TwoHundred);
 
             string[] dataRatesTCD1 = new string[] { Resources.TwentySevenAndHalf, Resources.FiftyFive, Resources.HundredAndTen };
-            this.TCDDataRate1 = new EnumParameter<DataRate>("TCDDataRate1", Resources.DataRate, Unit.Data, dataRatesTCD1, DataRate.HundredAndTen);
+            this.TCDDataRate1 = new EnumParameter<DataRate>("TCDDataRate1", Resources.DataRate, Unit.Hertz, dataRatesTCD1, DataRate.HundredAndTen);
 
-            this.TCDSensitivity = new EnumParameter<Sensitivity>("TCDSensitivity", Resources.Sensitivity, Unit.SimpleString, new string[] { Resources.High, Resources.Standard }, Sensitivity.Standard);
+            this.TCDSensitivity = new EnumParameter<Sensitivity>("TCDSensitivity", Resources.Sensitivity, Unit.None, new string[] { Resources.High, Resources.Standard }, Sensitivity.Standard);
 
-            this.UnitSelection = new UnitSelectionParameter("UnitSelection", "UnitSelection", new Unit[] { Unit.PressurePsia, Unit.Pressure1 }, 0);
+            this.UnitSelection = new UnitSelectionParameter("UnitSelection", "UnitSelection", new Unit[] { Unit.PSI, Unit.KPascal }, 0);
             // Column pressure is 10 to 50 with a default of 30, in the unit held by UnitSelection;
             // psia shows no decimals and the other unit shows one.
             this.ColumnPressure = new PressureParameter("ColumnPressure", Resources.ColumnPressure, 30d, new Bounds<double>(10d, 50d), this.UnitSelection.ValueAsUnit, 0);
-            this.ColumnPressure.UserDefinedPrecisions.Add(Unit.PressurePsia, 0);
-            this.ColumnPressure.UserDefinedPrecisions.Add(Unit.Pressure1, 1);
+            this.ColumnPressure.UserDefinedPrecisions.Add(Unit.PSI, 0);
+            this.ColumnPressure.UserDefinedPrecisions.Add(Unit.KPascal, 1);
 
             // The temperature program is built with a starting temperature of 50 and a rate of 20;
             // its column limits are set by SetTemperatureTableProperties below.
-            this.ColumnTemperatureProgram = new RampedProgramParameter("ColumnTemperatureProgram", Resources.ColumnTemperatureProgram, 11, 50d, 20d, Unit.Temperature1);
+            this.ColumnTemperatureProgram = new RampedProgramParameter("ColumnTemperatureProgram", Resources.ColumnTemperatureProgram, 11, 50d, 20d, Unit.DegreeCelsius);
             this.ColumnTemperatureProgramDataPresenter = new RampedProgramDataPresenter(this.ColumnTemperatureProgram, (UnitSelectionParameter)null);
 
             // Starts at -1 and is overwritten at once with the detector id passed in.
-            this.ModuleDetectorType = new NumericalParameter<int>("Detector type", Resources.Detector, -1, Unit.SimpleString);
+            this.ModuleDetectorType = new NumericalParameter<int>("Detector type", Resources.Detector, -1, Unit.None);
             this.ModuleDetectorType.Value = detectorID;
 
             // Column names, units, precisions and default bounds must be set before the program is
@@ -369,7 +369,7 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
             this.ColumnTemperatureProgram.RateColumn.Bounds = new Bounds<double>(0.1, System.Convert.ToDouble(configuration.ModuleConfiguration.MaxColumnRampageStep.GetValue(moduleIndex)));
             // A new sensitivity instance replaces the one that was added to the container in the
             // constructor, and it is reset to Standard.
-            this.TCDSensitivity = new EnumParameter<Sensitivity>("TCDSensitivity", Resources.Sensitivity, Unit.SimpleString, new string[] { Resources.High, Resources.Standard }, Sensitivity.Standard);
+            this.TCDSensitivity = new EnumParameter<Sensitivity>("TCDSensitivity", Resources.Sensitivity, Unit.None, new string[] { Resources.High, Resources.Standard }, Sensitivity.Standard);
         }
 
         /// <summary>
@@ -381,7 +381,7 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
             // and shown with no decimals or two decimals.
             this.ColumnTemperatureProgram.HoldTimeColumn.Bounds = new Bounds<double>(0d, 3600d);
             this.ColumnTemperatureProgram.HoldTimeColumn.Name = Resources.Time;
-            this.ColumnTemperatureProgram.HoldTimeColumn.Unit = Unit.Time;
+            this.ColumnTemperatureProgram.HoldTimeColumn.Unit = Unit.Seconds;
             this.ColumnTemperatureProgram.HoldTimeColumn.Precision = 0;
 
             this.ColumnTemperatureProgram.RateColumn.Precision = 1;
@@ -389,7 +389,7 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
             // replaces them with the module's limits.
             this.ColumnTemperatureProgram.RateColumn.Bounds = new Bounds<double>(0.1, 10d);
             this.ColumnTemperatureProgram.RateColumn.Name = Resources.RampRate;
-            this.ColumnTemperatureProgram.RateColumn.Unit = Unit.TemperaturePerTime;
+            this.ColumnTemperatureProgram.RateColumn.Unit = Unit.DegreeCelsiusPerMinute;
 
             this.ColumnTemperatureProgram.SetPointColumn.Precision = 1;
             this.ColumnTemperatureProgram.SetPointColumn.Bounds = new Bounds<double>(30d, 300d);
@@ -397,7 +397,7 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
 
             this.ColumnTemperatureProgram.CurrentTimeColumn.Precision = 2;
             this.ColumnTemperatureProgram.CurrentTimeColumn.Name = Resources.Total;
-            this.ColumnTemperatureProgram.CurrentTimeColumn.Unit = Unit.Time;
+            this.ColumnTemperatureProgram.CurrentTimeColumn.Unit = Unit.Seconds;
             this.ColumnTemperatureProgram.CurrentTimeColumn.Bounds = new Bounds<double>(0d, 3600d);
         }
         #endregion

@@ -2,7 +2,6 @@ using System;
 
 using Persistent.Drivers.Helpers;
 using Persistent.Drivers.Parameters;
-using Persistent.Drivers.Components;
 using Persistent.Drivers.Parameters.Extra;
 using Persistent.Drivers.Parameters.Physics;
 using Persistent.Drivers.Utilities;
@@ -47,43 +46,43 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
             // Shared with the owning status container; the readiness checks read per module
             // tolerances from it.
             Configuration = configuration;
-            Module = new EnumParameter<ModuleName>(Identifiers.Module, Resources.Name, Unit.Default,
+            Module = new EnumParameter<ModuleName>(Identifiers.Module, Resources.Name, Unit.None,
                 new[] { Resources.ModuleNameA, Resources.ModuleNameB, Resources.ModuleNameC, Resources.ModuleNameD },
                 ModuleName.ModuleA);
             FlowManifoldHeater = new NumericalParameter<int>(Identifiers.FlowManifoldHeater,
                 ResourcesHelper.GetEnglishResource<string>(Resources.ResourceManager,
-                                                           () => Resources.Actual), 0, Unit.Celcius);
-            RunState = new EnumParameter<ModuleRunState>(Identifiers.RunState, Resources.RunState, Unit.Default,
+                                                           () => Resources.Actual), 0, Unit.DegreeCelsius);
+            RunState = new EnumParameter<ModuleRunState>(Identifiers.RunState, Resources.RunState, Unit.None,
                 new[] { Resources.NotReady, Resources.Ready, Resources.Running, Resources.Offline },
                 ModuleRunState.Offline);
-            InjectorTemperature = new NumericalParameter<int>(Identifiers.InjectorTemperature, Resources.InjectorTemperature, 0, Unit.Celcius);
-            InjectorTemperatureSetPoint = new NumericalParameter<int>(Identifiers.InjectorTemperatureSetpoint, Resources.InjectorTemperature, 0, Unit.Celcius);
+            InjectorTemperature = new NumericalParameter<int>(Identifiers.InjectorTemperature, Resources.InjectorTemperature, 0, Unit.DegreeCelsius);
+            InjectorTemperatureSetPoint = new NumericalParameter<int>(Identifiers.InjectorTemperatureSetpoint, Resources.InjectorTemperature, 0, Unit.DegreeCelsius);
             ExternalColumnTemperature = new NumericalParameter<int>(Identifiers.ExternalColumnTemperature,
                 ResourcesHelper.GetEnglishResource<string>(Resources.ResourceManager,
-                                                           () => Resources.Actual), 0, Unit.Celcius);
-            ActualColumnTemperature = new NumericalParameter<double>(Identifiers.ActualColumnTemperature, Resources.ColumnTemperature, 0.0d, Unit.Celcius, 1);
-            SetColumnTemperature = new NumericalParameter<double>(Identifiers.SetColumnTemperature, Resources.ColumnTemperature, 0.0d, Unit.Celcius, 1);
+                                                           () => Resources.Actual), 0, Unit.DegreeCelsius);
+            ActualColumnTemperature = new NumericalParameter<double>(Identifiers.ActualColumnTemperature, Resources.ColumnTemperature, 0.0d, Unit.DegreeCelsius, 1);
+            SetColumnTemperature = new NumericalParameter<double>(Identifiers.SetColumnTemperature, Resources.ColumnTemperature, 0.0d, Unit.DegreeCelsius, 1);
             TCDTemperature = new NumericalParameter<int>(Identifiers.TCDTemperature,
                 ResourcesHelper.GetEnglishResource<string>(Resources.ResourceManager,
-                                                           () => Resources.Actual), 0, Unit.Celcius);
-            // Index 0 selects Torr, so pressures start in Torr until the selection changes.
+                                                           () => Resources.Actual), 0, Unit.DegreeCelsius);
+            // Index 0 selects psi, so pressures start in psi until the selection changes.
             UnitSelection = new UnitSelectionParameter(Identifiers.UnitSelection, "UnitSelection",
-                                                       new[] {Unit.Torr, Unit.kPa}, 0);
+                                                       new[] {Unit.PSI, Unit.KPascal}, 0);
             // The pressure unit comes from the selection at construction time only; later changes
             // to UnitSelection are not applied here.
             ActualColumnHeadPressure = new PressureParameter(Identifiers.ActualColumnHeadPressure, Resources.ColumnHeadPressure, 0.0d,
                                                                                  null, UnitSelection.ValueAsUnit, 1);
-            // Torr is shown without decimals and kPa with one, for example 760 Torr against 101.3
+            // psi is shown without decimals and kPa with one, for example 15 psi against 101.3
             // kPa.
-            ActualColumnHeadPressure.UserDefinedPrecisions.Add(Unit.Torr, 0);
-            ActualColumnHeadPressure.UserDefinedPrecisions.Add(Unit.kPa, 1);
+            ActualColumnHeadPressure.UserDefinedPrecisions.Add(Unit.PSI, 0);
+            ActualColumnHeadPressure.UserDefinedPrecisions.Add(Unit.KPascal, 1);
             SetColumnHeadPressure = new PressureParameter(Identifiers.SetColumnHeadPressure, Resources.ColumnHeadPressure, 0.0d,
                                                                                  null, UnitSelection.ValueAsUnit, 1);
-            SetColumnHeadPressure.UserDefinedPrecisions.Add(Unit.Torr, 0);
-            SetColumnHeadPressure.UserDefinedPrecisions.Add(Unit.kPa, 1);
+            SetColumnHeadPressure.UserDefinedPrecisions.Add(Unit.PSI, 0);
+            SetColumnHeadPressure.UserDefinedPrecisions.Add(Unit.KPascal, 1);
             // Uses the module name as label; the label order must match StatusIconOrdinal because
             // values are written as integer indexes.
-            ModuleStatusHeaderParameter = new EnumParameter(Identifiers.ModuleStatusHeaderParameter, name, Unit.Default,
+            ModuleStatusHeaderParameter = new EnumParameter(Identifiers.ModuleStatusHeaderParameter, name, Unit.None,
                 new[]
                 {
                     Resources.Offline,
@@ -135,7 +134,7 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
         /// </summary>
         public BooleanParameter IsModuleRunning { get; private set; }
         /// <summary>
-        /// Flag for the units (torr/kPa) selected for this run.
+        /// Flag for the units (psi/kPa) selected for this run.
         /// </summary>
         public UnitSelectionParameter UnitSelection { get; private set; }
         #endregion
@@ -238,7 +237,7 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
             int targetPressure = NumericalConversion.ConvertDoubleToInteger(SetColumnHeadPressure.Value);
             int columnPressureDelta = Configuration.ModuleConfiguration.ColumnPressureDelta.GetValue(moduleIndex);
             // Compared in whatever unit the pressure parameters hold, so the same delta is much
-            // tighter in kPa than in Torr.
+            // tighter in kPa than in psi.
             if (actualPressure <= targetPressure + columnPressureDelta &&
                 actualPressure >= targetPressure - columnPressureDelta)
             {

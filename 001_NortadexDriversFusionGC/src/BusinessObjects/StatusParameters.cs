@@ -8,13 +8,11 @@ using Persistent.Drivers.Helpers;
 using Persistent.Drivers.Parameters;
 using Persistent.Drivers.Parameters.Physics;
 using Persistent.Drivers.Parameters.Extra;
-using Persistent.Drivers.Components;
 using Persistent.Drivers.Utilities.Units;
 
 using Nortadex.Drivers.FusionGC.Helper;
 using Nortadex.Drivers.FusionGC.Resource;
 using Nortadex.Drivers.FusionGC.Logs;
-using Nortadex.Drivers.FusionGC.TraceMessages;
 using Nortadex.Drivers.FusionGC.Control;
 
 namespace Nortadex.Drivers.FusionGC.BusinessObjects
@@ -58,13 +56,13 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
                 String.Format(CultureInfo.InvariantCulture, "{0} {1}", Resources.Module, Resources.ModuleNameD),
                 Configuration);
             // Both runtimes are in minutes with two decimals, for example 12.5 shown as 12.50.
-            ElapsedRuntime = new NumericalParameter<double>(Identifiers.EllapsedRuntime, Resources.Runtime, 0.0d, Unit.Minute, 2);
-            TotalRuntime = new NumericalParameter<double>(Identifiers.TotalRuntime, Resources.Runtime, 0.0d, Unit.Minute, 2);
-            ActualInletTemperature = new NumericalParameter<int>(Identifiers.ActualInletTemperature, Resources.InletTemperature, 0, Unit.Celcius);
-            SetInletTemperature = new NumericalParameter<int>(Identifiers.SetInletTemperature, Resources.InletTemperature, 0, Unit.Celcius);
+            ElapsedRuntime = new NumericalParameter<double>(Identifiers.EllapsedRuntime, Resources.Runtime, 0.0d, Unit.Minutes, 2);
+            TotalRuntime = new NumericalParameter<double>(Identifiers.TotalRuntime, Resources.Runtime, 0.0d, Unit.Minutes, 2);
+            ActualInletTemperature = new NumericalParameter<int>(Identifiers.ActualInletTemperature, Resources.InletTemperature, 0, Unit.DegreeCelsius);
+            SetInletTemperature = new NumericalParameter<int>(Identifiers.SetInletTemperature, Resources.InletTemperature, 0, Unit.DegreeCelsius);
             // The label order here must match StatusIconOrdinal, because the icon is written as an
             // integer index into this list.
-            StatusHeaderParameter = new EnumParameter(Identifiers.StatusHeaderParameter, Resources.Instrument, Unit.Default,
+            StatusHeaderParameter = new EnumParameter(Identifiers.StatusHeaderParameter, Resources.Instrument, Unit.None,
                 new[]
                 {
                     Resources.Offline,
@@ -76,7 +74,7 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
                 0);
             // Labels are matched by position to InstrumentCommunicationState, so Offline must stay
             // first and Online second.
-            CommunicationState = new EnumParameter<InstrumentCommunicationState>(Identifiers.CommunicationState, Resources.CommunicationState, Unit.Default,
+            CommunicationState = new EnumParameter<InstrumentCommunicationState>(Identifiers.CommunicationState, Resources.CommunicationState, Unit.None,
                 new[]
                 {
                     Resources.Offline,
@@ -85,13 +83,13 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
                 InstrumentCommunicationState.Offline);
             // The label list is positional against InstrumentRunState; adding or reordering a
             // state requires editing this list in the same order.
-            RunState = new EnumParameter<InstrumentRunState>(Identifiers.RunState, Resources.RunState, Unit.Default,
+            RunState = new EnumParameter<InstrumentRunState>(Identifiers.RunState, Resources.RunState, Unit.None,
                 new[]
                 {
                     Resources.Offline, Resources.NotReady, Resources.Ready, Resources.Stabilizing, Resources.Running, Resources.Standby,
-                    Resources.Preparing, Resources.LoadingMethod, Resources.Error, Resources.MethodLoadFailed, Resources.ErrorCarrierGasPressure,
-                    Resources.ErrorRunningTooLong, Resources.ErrorSequenceLoadFailed, Resources.ErrorTryingToResumeSequenceAfterError,
-                    Resources.ErrorTryingToResumeSequenceAfterError, Resources.Shutdown, Resources.Uninitialized, Resources.WaitingForModules
+                    Resources.Preparing, Resources.LoadingMethod, Resources.Error, Resources.MethodLoadFailed, Resources.Shutdown,
+                    Resources.Uninitialized, Resources.ErrorCarrierGasPressure, Resources.ErrorRunningTooLong, Resources.ErrorSequenceLoadFailed,
+                    Resources.ErrorTryingToResumeSequenceAfterError, Resources.WaitingForModules
                 },
                 InstrumentRunState.Offline);
             RunStateDescription = new StringParameter(Identifiers.RunStateDescription, Resources.Status, Resources.Offline);

@@ -79,7 +79,7 @@ namespace Nortadex.Drivers.FusionGC.Control
                     // Logs the localized message for the user and the English one for traces; the
                     // method still returns normally.
                     mServiceProvider.KernelEventDispatcher.KernelLogError(
-                        LogType.InformationLog,
+                        LogType.LogInformationMessage,
                         string.Format(CultureInfo.CurrentCulture, Resources.FailedToApplyConfigurationSettings, errors.BuildResolutionErrorReport()),
                         ResourcesHelper.GetEnglishResource<string>(Resources.ResourceManager, () => Resources.FailedToApplyConfigurationSettings, errors.BuildResolutionErrorReport()));
                 }
@@ -119,7 +119,7 @@ namespace Nortadex.Drivers.FusionGC.Control
                 if (!instrumentParameters.Parameters.Method.Deserialize(xmlMethod, out errors))
                 {
                     mServiceProvider.KernelEventDispatcher.KernelLogError(
-                        LogType.InformationLog,
+                        LogType.LogInformationMessage,
                         string.Format(CultureInfo.CurrentCulture, Resources.FailedToApplyMethodSettings, errors.BuildResolutionErrorReport()),
                         string.Format(CultureInfo.CurrentCulture, ResourcesHelper.GetEnglishResource<string>(Resources.ResourceManager, () => Resources.FailedToApplyMethodSettings), errors.BuildResolutionErrorReport()));
                 }
@@ -202,7 +202,7 @@ namespace Nortadex.Drivers.FusionGC.Control
                 }
 
                 mServiceProvider.KernelEventDispatcher.KernelLogError(
-                    LogType.ActivityLog,
+                    LogType.LogInformationMessage,
                     string.Format(CultureInfo.CurrentCulture, Resources.CommunicationNotEstablished),
                     ResourcesHelper.GetEnglishResource<string>(Resources.ResourceManager, () => Resources.CommunicationNotEstablished));
             }
@@ -219,7 +219,7 @@ namespace Nortadex.Drivers.FusionGC.Control
                 if (!instrumentParameters.Parameters.Method.Deserialize(xmlSettings, out errors))
                 {
                     mServiceProvider.KernelEventDispatcher.KernelLogError(
-                        LogType.ErrorLog,
+                        LogType.LogAndAbortSequenceAfterRunCompletes,
                         string.Format(CultureInfo.CurrentCulture, Resources.FailedToApplyMethodSettings, errors.BuildResolutionErrorReport()),
                         ResourcesHelper.GetEnglishResource<string>(Resources.ResourceManager, () => Resources.FailedToApplyMethodSettings, errors.BuildResolutionErrorReport()));
                     // On invalid settings nothing is sent to the device.

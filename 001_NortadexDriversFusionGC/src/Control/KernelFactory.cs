@@ -1,6 +1,5 @@
 namespace Nortadex.Drivers.FusionGC.Control
 {
-    using Persistent.Drivers.Libraries.RCnet.Data;
     using Persistent.Drivers.Libraries.RCnet.Notification;
     using Persistent.Drivers.Utilities;
     using Nortadex.Drivers.FusionGC.Logs;

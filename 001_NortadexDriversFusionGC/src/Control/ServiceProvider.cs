@@ -45,7 +45,7 @@ namespace Nortadex.Drivers.FusionGC.Control
             Nortadex.Drivers.FusionGC.Logs.LogTraces.Driver.Error("Exception occured in dispatcher", e.CaughtException);
             // Sends both a localized message and its English resource text, each formatted with
             // the exception message.
-            KernelEventDispatcher.KernelLogError(LogType.Error, 
+            KernelEventDispatcher.KernelLogError(LogType.LogAndAbortSequenceAfterRunCompletes, 
                 string.Format(CultureInfo.CurrentCulture, Resource.Resources.UnexpectedError, e.CaughtException.Message),
                  ResourcesHelper.GetEnglishResource(
                 Resources.ResourceManager, () =>

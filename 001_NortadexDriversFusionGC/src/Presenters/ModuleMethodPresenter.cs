@@ -8,6 +8,7 @@ using Persistent.Drivers.Parameters;
 using Persistent.Drivers.Parameters.Physics;
 using Persistent.Drivers.Presenters;
 using Persistent.Drivers.Utilities;
+using Persistent.Drivers.Utilities.Units;
 using System;
 using System.Globalization;
 
@@ -369,13 +370,13 @@ namespace Nortadex.Drivers.FusionGC.Presenters
 			// Both data rate parameters are rebuilt with fresh defaults on every configuration
 			// change, which replaces any value already chosen. The default is Hundred here and
 			// HundredAndTen below.
-			mParameters.TCDDataRate2 = new EnumParameter<DataRateTCD2>("TCDDataRate2", Resources.DataRate, Units.Unit.Hertz, enumValues, DataRateTCD2.Hundred);
+			mParameters.TCDDataRate2 = new EnumParameter<DataRateTCD2>("TCDDataRate2", Resources.DataRate, Unit.Hertz, enumValues, DataRateTCD2.Hundred);
 			// The earlier EnumPresenter for this view is replaced without being disconnected
 			// first.
 			mDataRatePresenter2 = new EnumPresenter(mParameters.TCDDataRate2, mView.TCDDataRateView2);
 
 			enumValues = new string[] { Resources.TwentySevenAndHalf, Resources.FiftyFive, Resources.HundredAndTen };
-			mParameters.TCDDataRate1 = new EnumParameter<DataRate>("TCDDataRate1", Resources.DataRate, Units.Unit.Hertz, enumValues, DataRate.HundredAndTen);
+			mParameters.TCDDataRate1 = new EnumParameter<DataRate>("TCDDataRate1", Resources.DataRate, Unit.Hertz, enumValues, DataRate.HundredAndTen);
 			mDataRatePresenter = new EnumPresenter(mParameters.TCDDataRate1, mView.TCDDataRateView);
 		}
 
@@ -389,11 +390,11 @@ namespace Nortadex.Drivers.FusionGC.Presenters
 			// and defaults to Standard.
 			if (config.ModuleDetectorType.GetValue(moduleIndex) == ((int)DetectorType.TCD2))
 			{
-				sensitivityParameter = new EnumParameter<Sensitivity>("TCDSensitivity", Resources.Sensitivity, Units.Unit.None, new string[] { Resources.High }, Sensitivity.High);
+				sensitivityParameter = new EnumParameter<Sensitivity>("TCDSensitivity", Resources.Sensitivity, Unit.None, new string[] { Resources.High }, Sensitivity.High);
 			}
 			else
 			{
-				sensitivityParameter = new EnumParameter<Sensitivity>("TCDSensitivity", Resources.Sensitivity, Units.Unit.None, new string[] { Resources.High, Resources.Standard }, Sensitivity.Standard);
+				sensitivityParameter = new EnumParameter<Sensitivity>("TCDSensitivity", Resources.Sensitivity, Unit.None, new string[] { Resources.High, Resources.Standard }, Sensitivity.Standard);
 			}
 			// This parameter is only bound to the view and is never stored in mParameters.
 			mSensitivityPresenter = new EnumPresenter(sensitivityParameter, mView.TCDSensitivityView);

@@ -13,7 +13,7 @@ namespace Nortadex.Drivers.FusionGC.Resource
         /// </summary>
         [SuppressMessage("Microsoft.Design", "CA1011:ConsiderPassingBaseTypesAsParameters", Justification = "It is not working with LambdaExpression")]
         [SuppressMessage("Microsoft.Design", "CA1006:DoNotNestGenericTypesInMemberSignatures", Justification = "It simplifies the code")]
-        public static string GetEnglishResource<T>(ResourceManager resourceManager, Expression<Func<T>> property, params object[] args)
+        public static string GetEnglishResource<T>(this ResourceManager resourceManager, Expression<Func<T>> property, params object[] args)
         {
             // The expression must be a plain member access, such as () => Resources.Yes. Any other
             // lambda body makes this cast throw InvalidCastException.

@@ -19,7 +19,7 @@ namespace Nortadex.Drivers.FusionGC.Utilities
         /// </summary>
         private const string HelpFileName = "Nortadex.Drivers.FusionGC-en.chm";
         
-        public void ShowHelp(Control parent, string topicId)
+        public void ShowHelp(System.Windows.Forms.Control parent, string topicId)
         {
             Help.ShowHelp(parent, HelpFileName, HelpNavigator.TopicId, topicId);
         }

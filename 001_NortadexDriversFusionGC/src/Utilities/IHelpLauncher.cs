@@ -7,6 +7,6 @@ namespace Nortadex.Drivers.FusionGC.Utilities
         /// <summary>
         /// parent is the control that owns the help window; topicId picks the page.
         /// </summary>
-        void ShowHelp(Control parent, string topicId);
+        void ShowHelp(System.Windows.Forms.Control parent, string topicId);
     }
 }

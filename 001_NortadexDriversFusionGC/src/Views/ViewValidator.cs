@@ -14,7 +14,7 @@ namespace Nortadex.Drivers.FusionGC.Views
         /// <summary>
         /// Determines whether all controls in the control are valid.
         /// </summary>
-        public static bool IsValid(Control control, string zoneName, out string errors)
+        public static bool IsValid(System.Windows.Forms.Control control, string zoneName, out string errors)
         {
             List<string> errorList = new List<string>();
             errors = string.Empty;

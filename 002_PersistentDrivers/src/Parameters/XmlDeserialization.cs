@@ -7,6 +7,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.IO;
 using System.Xml;
+using Formatting = Persistent.Drivers.Utilities.Formatting;
 
 namespace Persistent.Drivers.Parameters
 {

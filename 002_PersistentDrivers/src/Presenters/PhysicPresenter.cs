@@ -12,6 +12,7 @@ namespace Persistent.Drivers.Presenters {
 	using Utilities.Units;
 
 	using Views;
+	using EnumValueChangedEventArgs = Persistent.Drivers.Parameters.EnumValueChangedEventArgs;
 
 	///	<summary>
 	///		Presenter used to manipulate physic quantities.

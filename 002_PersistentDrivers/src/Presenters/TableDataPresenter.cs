@@ -101,6 +101,11 @@ namespace Persistent.Drivers.Presenters
 
     #region constructors
 
+    public TableDataPresenter(TableParameter table)
+      : this(table, null)
+    {
+    }
+
     public TableDataPresenter(TableParameter table, ITableSortingMachine sortingMachine)
       : this(table, sortingMachine, null)
     {

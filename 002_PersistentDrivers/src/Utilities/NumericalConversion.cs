@@ -17,7 +17,7 @@ namespace Persistent.Drivers.Utilities
         /// ConvertDoubleToInteger(1.5) returns 2
         /// </summary>    
         [SuppressMessage("Microsoft.Naming", "CA1720:IdentifiersShouldNotContainTypeNames", Justification="We want the name of the method to be explicit")]
-        public static int ConvertDoubleToInteger(double value)
+        public static int ConvertDoubleToInteger(this double value)
         {
             // Convert.ToInt32 rounds halves to even and throws OverflowException outside the int
             // range, NaN included.

@@ -48,7 +48,7 @@ namespace Persistent.Drivers.Utilities {
         }
         
         /// <summary>
-        ///   Recherche une chaîne localisée semblable à {0}: {1}, {2}.
+        ///   Recherche une chaîne localisée semblable à {0}: invalid format.
         /// </summary>
         public static string FormattingException {
             get {

@@ -13,7 +13,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
     /// Base class for computing the action to be performed by the driver in a particular communication state.
     /// This class implements the "command" pattern.
     /// </summary>
-    internal abstract class BaseCommunicationState : ICommunicationState
+    internal abstract class BaseCommunicationState : ICommunicationState, IState
     {
         #region Constructor
         /// <summary>

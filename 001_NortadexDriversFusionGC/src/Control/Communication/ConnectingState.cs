@@ -1,4 +1,5 @@
 using Nortadex.Drivers.FusionGC.BusinessObjects;
+using Nortadex.Drivers.FusionGC.Helper;
 using Nortadex.Drivers.FusionGC.Logs;
 using Nortadex.Drivers.FusionGC.Resource;
 using Nortadex.Drivers.FusionGC.Utilities;
@@ -84,7 +85,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
             using (var instrumentSettings = Owner.ServiceProvider.Parameters.Lock)
             {
                 instrumentSettings.Parameters.Status.CommunicationState.ValueAsEnum = InstrumentCommunicationState.Offline;
-                instrumentSettings.Parameters.Status.StatusHeaderParameter.Value = (int)StatusHeader.Idle;
+                instrumentSettings.Parameters.Status.StatusHeaderParameter.Value = (int)StatusIconOrdinal.Offline;
 
                 // Only the installed modules are reset; with zero installed modules the loop does
                 // nothing and only the instrument-wide status is set offline.
@@ -149,7 +150,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
 
                 if (Owner.HardwareLayer.ActivateCommunication(mIPAddress, out receivedSerialNumber, out remoteSecurityObject))
                 {
-                    Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(LogType.Informational, string.Format(CultureInfo.CurrentCulture, Resources.CommunicationEstablished, connectionMessageHostnameOrIPAddress), ResourcesHelper.GetEnglishResource(Resources.ResourceManager, () => Resources.CommunicationEstablished, connectionMessageHostnameOrIPAddress));
+                    Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(LogType.LogInformationMessage, string.Format(CultureInfo.CurrentCulture, Resources.CommunicationEstablished, connectionMessageHostnameOrIPAddress), ResourcesHelper.GetEnglishResource(Resources.ResourceManager, () => Resources.CommunicationEstablished, connectionMessageHostnameOrIPAddress));
                     // A reconnect goes straight to Online without the licence or configuration
                     // check that InitializeCommunication applies.
                     ChangeState(new OnlineState(Owner));
@@ -189,7 +190,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
                 }
                 else
                 {
-                    Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(LogType.Informational, string.Format(CultureInfo.CurrentCulture, Resources.CommunicationEstablished, connectionMessageHostnameOrIPAddress), ResourcesHelper.GetEnglishResource(Resources.ResourceManager, () => Resources.CommunicationEstablished, connectionMessageHostnameOrIPAddress));
+                    Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(LogType.LogInformationMessage, string.Format(CultureInfo.CurrentCulture, Resources.CommunicationEstablished, connectionMessageHostnameOrIPAddress), ResourcesHelper.GetEnglishResource(Resources.ResourceManager, () => Resources.CommunicationEstablished, connectionMessageHostnameOrIPAddress));
                     ChangeState(new OnlineState(Owner));
                 }
             }
@@ -213,7 +214,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
         {
             if (IsInstrumentLicensed(serialNumber, remoteSecurityObject))
             {
-                Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(LogType.Informational, string.Format(CultureInfo.CurrentCulture, Resources.CommunicationEstablished, connectionMessageHostnameOrIPAddress), ResourcesHelper.GetEnglishResource(Resources.ResourceManager, () => Resources.CommunicationEstablished, connectionMessageHostnameOrIPAddress));
+                Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(LogType.LogInformationMessage, string.Format(CultureInfo.CurrentCulture, Resources.CommunicationEstablished, connectionMessageHostnameOrIPAddress), ResourcesHelper.GetEnglishResource(Resources.ResourceManager, () => Resources.CommunicationEstablished, connectionMessageHostnameOrIPAddress));
                 // The copy starts as the stored configuration, so any field the instrument does
                 // not report keeps its stored value and cannot cause a mismatch.
                 ConfigurationParameters configurationParametersFromInstrument = new ConfigurationParameters();
@@ -233,7 +234,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
                 }
                 else
                 {
-                    Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(LogType.Error, string.Format(CultureInfo.CurrentCulture, Resources.ConfigurationMismatch), ResourcesHelper.GetEnglishResource(Resources.ResourceManager, () => Resources.ConfigurationMismatch));
+                    Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(LogType.LogAndAbortSequenceAfterRunCompletes, string.Format(CultureInfo.CurrentCulture, Resources.ConfigurationMismatch), ResourcesHelper.GetEnglishResource(Resources.ResourceManager, () => Resources.ConfigurationMismatch));
                     ChangeState(new OfflineState(Owner));
                 }
             }

@@ -1,4 +1,5 @@
 using Nortadex.Drivers.FusionGC.BusinessObjects;
+using Nortadex.Drivers.FusionGC.Helper;
 using Nortadex.Drivers.FusionGC.Logs;
 using Nortadex.Drivers.FusionGC.Resource;
 using Nortadex.Drivers.FusionGC.Utilities;
@@ -61,7 +62,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
             using (var instrumentSettings = Owner.ServiceProvider.Parameters.Lock)
             {
                 instrumentSettings.Parameters.Status.CommunicationState.ValueAsEnum = InstrumentCommunicationState.Offline;
-                instrumentSettings.Parameters.Status.StatusHeaderParameter.Value = (int)StatusHeader.Idle;
+                instrumentSettings.Parameters.Status.StatusHeaderParameter.Value = (int)StatusIconOrdinal.Offline;
 
                 // Unlike ConnectingState, this leaves the run state as it is and only marks each
                 // installed module offline.
@@ -80,7 +81,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
         {
             // Method settings cannot be sent while offline; this only logs a warning and nothing
             // is queued to be sent later.
-            Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(LogType.Warning, string.Format(CultureInfo.CurrentCulture, Resources.FailedToApplyMethodSettings, Resources.ConnectionLost), ResourcesHelper.GetEnglishResource(Resources.ResourceManager, () => Resources.FailedToApplyMethodSettings, Resources.ConnectionLost));
+            Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(LogType.LogWarningMessage, string.Format(CultureInfo.CurrentCulture, Resources.FailedToApplyMethodSettings, Resources.ConnectionLost), ResourcesHelper.GetEnglishResource(Resources.ResourceManager, () => Resources.FailedToApplyMethodSettings, Resources.ConnectionLost));
         }
 
         /// <summary>
@@ -88,7 +89,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
         /// </summary>
         public override MethodParameters UploadMethodSettings()
         {
-            Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(LogType.Error, string.Format(CultureInfo.CurrentCulture, Resources.FailedToReceiveMethodSettins, Resources.ConnectionLost), ResourcesHelper.GetEnglishResource(Resources.ResourceManager, () => Resources.FailedToReceiveMethodSettins, Resources.ConnectionLost));
+            Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(LogType.LogAndAbortSequenceAfterRunCompletes, string.Format(CultureInfo.CurrentCulture, Resources.FailedToReceiveMethodSettins, Resources.ConnectionLost), ResourcesHelper.GetEnglishResource(Resources.ResourceManager, () => Resources.FailedToReceiveMethodSettins, Resources.ConnectionLost));
 
             // Callers receive null rather than method parameters and have to handle that case.
             return null;

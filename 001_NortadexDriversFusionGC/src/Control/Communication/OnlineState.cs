@@ -1,5 +1,6 @@
 namespace Nortadex.Drivers.FusionGC.Control.Communication
 {
+    using System;
     using System.Globalization;
     using System.IO;
     using System.Linq.Expressions;
@@ -179,7 +180,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
                 // The localized text goes to the user, and the English text is passed alongside
                 // it.
                 Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(
-                        LogType.Error,
+                        LogType.LogAndAbortSequenceAfterRunCompletes,
                         Resources.ConnectionLost,
                         Resources.ResourceManager.GetEnglishResource(() => Resources.ConnectionLost));
 
@@ -219,7 +220,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
                 }
 
                 Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(
-                        LogType.Status,
+                        LogType.LogInformationMessage,
                         Resources.MethodDownloaded,
                         Resources.ResourceManager.GetEnglishResource(() => Resources.MethodDownloaded));
             }
@@ -227,7 +228,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
             {
                 LogTraces.Driver.Error("OnlineState.DownloadMethodSettings() - " + ex.ToString() + " Response - " + this.ReadWebExceptionResponse(ex));
                 Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(
-                        LogType.Error,
+                        LogType.LogAndAbortSequenceAfterRunCompletes,
                         string.Format(CultureInfo.CurrentCulture, Resources.FailedToApplyMethodSettings, Resources.UnableToDownloadMethod),
                         Resources.ResourceManager.GetEnglishResource(() => Resources.FailedToApplyMethodSettings, Resources.UnableToDownloadMethod));
             }
@@ -263,7 +264,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
             {
                 LogTraces.Driver.Error("OnlineState.UploadMethodSettings() - WebException Error : " + ex.ToString() + " Response - " + this.ReadWebExceptionResponse(ex));
                 Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(
-                        LogType.Warning,
+                        LogType.LogWarningMessage,
                         string.Format(CultureInfo.CurrentCulture, Resources.FailedToReceiveMethodSettins, Resources.UnableToUploadMethod),
                         Resources.ResourceManager.GetEnglishResource(() => Resources.FailedToReceiveMethodSettins, Resources.UnableToUploadMethod));
             }
@@ -271,7 +272,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
             {
                 LogTraces.Driver.Error("OnlineState.UploadMethodSettings() - FormatException Error : " + ex.ToString());
                 Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(
-                        LogType.Warning,
+                        LogType.LogWarningMessage,
                         string.Format(CultureInfo.CurrentCulture, Resources.FailedToReceiveMethodSettins, Resources.InvalidMethodOnInstrument),
                         Resources.ResourceManager.GetEnglishResource(() => Resources.FailedToReceiveMethodSettins, Resources.InvalidMethodOnInstrument));
             }
@@ -279,7 +280,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
             {
                 LogTraces.Driver.Error("OnlineState.UploadMethodSettings() - InvalidParameterException Error : " + ex.ToString());
                 Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(
-                        LogType.Warning,
+                        LogType.LogWarningMessage,
                         string.Format(CultureInfo.CurrentCulture, Resources.FailedToReceiveMethodSettins, Resources.InvalidMethodOnInstrument),
                         Resources.ResourceManager.GetEnglishResource(() => Resources.FailedToReceiveMethodSettins, Resources.InvalidMethodOnInstrument));
             }
@@ -866,8 +867,8 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
                 status.RunState.ValueAsEnum = InstrumentRunState.ErrorCarrierGasPressure;
                 resourceString = Resources.ErrorCarrierGasPressure;
                 resourceStringEnglish = Resources.ResourceManager.GetEnglishResource(() => Resources.ErrorCarrierGasPressure);
-                // Carrier gas pressure errors are not logged as LogType.Error. They fall back to
-                // the default LogType.
+                // Carrier gas pressure errors are not logged as
+                // LogType.LogAndAbortSequenceAfterRunCompletes. They fall back to the default LogType.
                 isError = false;
             }
             else if (states.Contains("public:error-running-too-long"))
@@ -901,8 +902,8 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
             if (this.mErrorManager.IsErrorLogRequired())
             {
                 // Only method load, running too long, sequence load and resume-after-error states
-                // are logged as LogType.Error.
-                LogType type = isError ? LogType.Error : default(LogType);
+                // are logged as LogType.LogAndAbortSequenceAfterRunCompletes.
+                LogType type = isError ? LogType.LogAndAbortSequenceAfterRunCompletes : default(LogType);
                 Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(type, resourceString, resourceStringEnglish);
                 // This marks the error as logged, so that later polls can skip logging it again.
                 this.mErrorManager.ErrorLogged();

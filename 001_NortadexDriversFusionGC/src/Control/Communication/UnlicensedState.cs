@@ -39,7 +39,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
 			this.Owner.ServiceProvider.KernelEventDispatcher.KernelCommunicationStateChanged(CommunicationStateType.Offline);
 			// The message is sent both localized and in English.
 			this.Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(
-					LogType.Error,
+					LogType.LogAndAbortSequenceAfterRunCompletes,
                     string.Format(CultureInfo.CurrentCulture, Resources.UnlicensedInstrument), 
                     ResourcesHelper.GetEnglishResource<string>(Resources.ResourceManager, ()=>Resources.UnlicensedInstrument));
             

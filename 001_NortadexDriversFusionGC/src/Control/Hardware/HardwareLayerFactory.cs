@@ -1,3 +1,5 @@
+using Nortadex.Drivers.FusionGC.Control.Communication;
+
 namespace Nortadex.Drivers.FusionGC.Control.Hardware
 {
     /// <summary>A hardware layer factory.</summary>
@@ -9,6 +11,23 @@ namespace Nortadex.Drivers.FusionGC.Control.Hardware
         {
             // Every call returns a fresh, unshared hardware layer.
             return new HardwareLayer();
+        }
+
+        /// <summary>The same as <see cref="CreateNewHardwareLayer"/>.</summary>
+        public IHardwareLayer CreateHardwareLayer()
+        {
+            return CreateNewHardwareLayer();
+        }
+
+        /// <summary>Creates the error logger.</summary>
+        public IErrorManager CreateErrorLogger()
+        {
+            return new ErrorManager();
+        }
+
+        /// <summary>Nothing to release.</summary>
+        public void Dispose()
+        {
         }
     }
 }

@@ -79,9 +79,8 @@ namespace Nortadex.Drivers.FusionGC.Control.Hardware
 
                         command = FormCommand(this.mIPAddress, string.Format(CultureInfo.InvariantCulture, "/v1/system/systemInfo/systemSpec/slots/{0}/sampleInlet", i));
                         mHttpCommunication.CreateRequest(command, Timeout, Timeout);
-                        // Only 0 maps to Splitless; every other reply maps to
-                        // SplitSplitlessLayered.
-                        configuration.ModuleConfiguration.ModuleSampleInlet.SetValueAsEnum(i, Convert.ToInt32(mHttpCommunication.ResponseAsString, NumberFormatInfo.InvariantInfo) == 0 ? SampleInlet.Splitless : SampleInlet.SplitSplitlessLayered);
+                        // Only 0 maps to Front; every other reply maps to Rear.
+                        configuration.ModuleConfiguration.ModuleSampleInlet.SetValueAsEnum(i, Convert.ToInt32(mHttpCommunication.ResponseAsString, NumberFormatInfo.InvariantInfo) == 0 ? SampleInlet.Front : SampleInlet.Rear);
 
                         // Column type runs first because its limits query needs the module part
                         // number stored just above.

@@ -107,8 +107,11 @@ namespace Nortadex.Drivers.FusionGC.Control.Hardware
                     // The body is always decoded as Windows-1252, whatever charset the response
                     // declares.
                     Encoding encoding = Encoding.GetEncoding(1252);
-                    StreamReader responseStream = new StreamReader(response.GetResponseStream(), encoding);
-                    return responseStream.ReadToEnd();
+                    using (response)
+                    {
+                        StreamReader responseStream = new StreamReader(response.GetResponseStream(), encoding);
+                        return responseStream.ReadToEnd();
+                    }
                 }
 
                 return string.Empty;

@@ -4,7 +4,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Hardware
     /// Each call is expected to hand back a new hardware layer, which the caller owns and must
     /// dispose.
     /// </summary>
-    public interface IHardwareLayerFactory
+    public partial interface IHardwareLayerFactory
     {
         IHardwareLayer CreateNewHardwareLayer();
     }

@@ -6,7 +6,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Hardware
     /// <summary>
     /// Hardware layer factory interface.
     /// </summary>
-    public interface IHardwareLayerFactory : IDisposable
+    public partial interface IHardwareLayerFactory : IDisposable
     {
         /// <summary>
         /// Creates the error logger.

@@ -6,7 +6,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Run
     using Nortadex.Drivers.FusionGC.Control.Run;
 
     /// <summary>The base of run state</summary>
-    internal abstract class BaseRunState : IRunState
+    internal abstract class BaseRunState : IRunState, IState
     {
         /// <summary>Gets the current run state type.</summary>
         /// <value>A RunState.</value>

@@ -41,7 +41,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Run
         /// <summary>Executes the 'enter state' action.</summary>
         public override void EnterState()
         {
-            Owner.ServiceProvider.KernelEventDispatcher.KernelRunStateChanged(RunStateType.InitializingDeviceForRun);
+            Owner.ServiceProvider.KernelEventDispatcher.KernelRunStateChanged(RunStateType.PreRun);
             mRunStarted = false;
             // Counters are reset on each entry, so re-entering Prerun allows a fresh set of start
             // attempts.
@@ -84,7 +84,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Run
 
             if (!mRunStarted)
             {
-                Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(LogType.ErrorLog, string.Format(CultureInfo.CurrentCulture, Nortadex.Drivers.FusionGC.Resource.Resources.FailedToStartRunDevicePreparing), ResourcesHelper.GetEnglishResource<string>(Resources.ResourceManager, () => Nortadex.Drivers.FusionGC.Resource.Resources.FailedToStartRunDevicePreparing));
+                Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(LogType.LogAndAbortSequenceAfterRunCompletes, string.Format(CultureInfo.CurrentCulture, Nortadex.Drivers.FusionGC.Resource.Resources.FailedToStartRunDevicePreparing), ResourcesHelper.GetEnglishResource<string>(Resources.ResourceManager, () => Nortadex.Drivers.FusionGC.Resource.Resources.FailedToStartRunDevicePreparing));
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Threading;
 using Nortadex.Drivers.FusionGC.BusinessObjects;
 using Nortadex.Drivers.FusionGC.Control.Communication;
@@ -41,9 +42,9 @@ namespace Nortadex.Drivers.FusionGC.Control.Run
                 for (int i = 0; i < value; i++)
                 {
                     double totalRampTime = accessor.Parameters.Method.ModuleParameters[i].ColumnTemperatureProgram.TotalRampTime;
-                    // TCD modules take their data rate from TCDDataRate2, every other detector
+                    // TCD2 modules take their data rate from TCDDataRate2, every other detector
                     // type from TCDDataRate1.
-                    if (accessor.Parameters.Method.ModuleParameters[i].DetectorType == DetectorType.TCD)
+                    if (accessor.Parameters.Method.ModuleParameters[i].DetectorType == (int)DetectorType.TCD2)
                     {
                         mModuleData[i] = new ModuleData(totalRampTime, accessor.Parameters.Method.ModuleParameters[i].TCDDataRate2.ValueAsEnum);
                     }
@@ -70,7 +71,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Run
             mIsAuxDataCollectionNeedToStart = true;
             mIsFirstDataPointReceived = false;
             Owner.ServiceProvider.KernelEventDispatcher.KernelRunStateChanged(RunStateType.Run);
-            Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(LogType.Information, Resources.RunStartedOnInstrument, ResourcesHelper.GetEnglishResource(Resources.ResourceManager, () => Resources.RunStartedOnInstrument));
+            Owner.ServiceProvider.KernelEventDispatcher.KernelLogError(LogType.LogInformationMessage, Resources.RunStartedOnInstrument, ResourcesHelper.GetEnglishResource(Resources.ResourceManager, () => Resources.RunStartedOnInstrument));
             using (ParametersProvider<ActualSettings>.Accessor accessor = Owner.ServiceProvider.Parameters.Lock)
             {
                 int value = accessor.Parameters.Configuration.NumberOfModulesInstalled.Value;
@@ -141,6 +142,15 @@ namespace Nortadex.Drivers.FusionGC.Control.Run
         public override void AbortRun()
         {
             LogTraces.Driver.Trace("RunningState.AbortRun()");
+            try
+            {
+                Owner.CommunicationStateMachine.CurrentState.AbortRun();
+            }
+            catch (WebException exception)
+            {
+                LogTraces.Driver.Info("RunningState.AbortRun - " + exception.ToString());
+            }
+
             ChangeState(new IdleState(Owner));
         }
         public override void AcquisitionIsComplete()

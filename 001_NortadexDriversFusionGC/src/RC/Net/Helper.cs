@@ -3,8 +3,6 @@ namespace Nortadex.Drivers.FusionGC.RC.Net
 	using System;
 	using Agilent.RapidControl.DataInterfaces;
 	using Agilent.RapidControl.Types;
-	using Nortadex.Drivers.FusionGC.Communication;
-	using Nortadex.Drivers.FusionGC.Consumables;
 	using Nortadex.Drivers.FusionGC.Control;
 	using Nortadex.Drivers.FusionGC.Logs;
 	using Persistent.Drivers.Libraries.RCnet;

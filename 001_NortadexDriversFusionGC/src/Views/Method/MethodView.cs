@@ -229,7 +229,7 @@ namespace Nortadex.Drivers.FusionGC.Views.Method
         /// Appends a "name:" header followed by one line per invalid parameter. Appends nothing
         /// when the control has no errors.
         /// </summary>
-        private void AppendErrorsIfAny( StringBuilder errorString, Control control, string name )
+        private void AppendErrorsIfAny( StringBuilder errorString, System.Windows.Forms.Control control, string name )
         {
             List<string> invalidList = new List<string>();
             Persistent.Drivers.Views.Helpers.FindInvalidParameters(invalidList, control, false);

@@ -7,7 +7,7 @@ namespace Nortadex.Drivers.FusionGC.Views.Status
     /// </summary>
     /// <remarks>The order is very important and will have to match the order
     /// on the instrument itself.</remarks>
-    public interface IStatusView
+    public partial interface IStatusView
     {
         /// <summary>
         /// Gets the module A status views.

@@ -75,9 +75,7 @@ namespace Persistent.Drivers.Parameters.resources {
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to As read in XML, Column count is wrong 
-        /// for {0}{1}, Added/removed {2} columns at end to fit
-        /// This log is set when Column count of serialized xml file does not match the expected by control parameter in {0}{1} : Column count is adjusted to continue reading parameters (i.e. add or remove columns at the end of column array)..
+        ///   Looks up a localized string similar to As read in XML, Column count is wrong for {0}.
         /// </summary>
         internal static string String_ColumnCountIsWrong {
             get {

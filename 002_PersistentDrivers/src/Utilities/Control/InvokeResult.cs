@@ -52,7 +52,8 @@ namespace Persistent.Drivers.Utilities.Control
         {
             get
             {
-                return System.Threading.Thread.VolatileRead(ref mResult);
+                // Volatile.Read: Mono's JIT aborts on Thread.VolatileRead of an object field.
+                return System.Threading.Volatile.Read(ref mResult);
             }
         }
 
@@ -63,7 +64,7 @@ namespace Persistent.Drivers.Utilities.Control
         {
             get
             {
-                return System.Threading.Thread.VolatileRead(ref mException) as Exception;
+                return System.Threading.Volatile.Read(ref mException) as Exception;
             }
         }
 

@@ -96,6 +96,7 @@ namespace Persistent.Drivers.Utilities.Units
             {Unit.MilliAmpere, UnitsResources.MilliAmpere},
             {Unit.MilliliterPerMinuteSquared, UnitsResources.MilliLiterPerMinuteSquared},
             {Unit.CentimeterPerMinute, UnitsResources.CentimeterPerMinute},
+            {Unit.Counts, UnitsResources.Counts},
         };
 
         /// <summary>
@@ -138,7 +139,7 @@ namespace Persistent.Drivers.Utilities.Units
         /// </summary>
         /// <param name="unit">Unit to get the representation of.</param>
         /// <returns>String representing the given <paramref name="unit"/>.</returns>
-        public static string UnitToString(Unit unit)
+        public static string UnitToString(this Unit unit)
         {
             // A unit missing from mUnits throws KeyNotFoundException.
             return mUnits[unit];
@@ -194,6 +195,18 @@ namespace Persistent.Drivers.Utilities.Units
             int newIndex = mPressureUnitToIndex[to];
             // Convert and return
             return (T)Convert.ChangeType((value * mPressureConversionRate[oldIndex][newIndex]), typeof(T), CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Convert a pressure value from one unit to another
+        /// </summary>
+        /// <param name="value">The value to convert, expressed in the initial unit</param>
+        /// <param name="from">The initial unit</param>
+        /// <param name="to">The destination unit</param>
+        /// <returns>A pressure value, expressed in the destination unit</returns>
+        public static double ConvertPressure(double value, Unit from, Unit to)
+        {
+            return ConvertPressure<double>(value, from, to);
         }
 
         /// <summary>

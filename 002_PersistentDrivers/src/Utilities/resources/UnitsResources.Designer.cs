@@ -104,6 +104,15 @@ namespace Persistent.Drivers.Utilities.resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to counts.
+        /// </summary>
+        internal static string Counts {
+            get {
+                return ResourceManager.GetString("Counts", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to °C.
         /// </summary>
         internal static string DegreeCelsius {

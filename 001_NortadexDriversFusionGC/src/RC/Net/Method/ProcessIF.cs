@@ -259,11 +259,11 @@ namespace Nortadex.Drivers.FusionGC.RC.Net.Method
             double datarate;
 
             // Any detector other than TCD2 is mapped through the TCD1 data rate table.
-            if (mMethod.ModuleParameters[traceNumber - 1].ModuleDetectorType.Value == ModuleDetectorType.TCD2)
+            if (mMethod.ModuleParameters[traceNumber - 1].ModuleDetectorType.Value == (int)DetectorType.TCD2)
             {
-                if (mMethod.ModuleParameters[traceNumber - 1].TCDDataRate2.ValueAsEnum == DataRateTCD2.Off)
+                if (mMethod.ModuleParameters[traceNumber - 1].TCDDataRate2.ValueAsEnum == DataRateTCD2.Fifty)
                 {
-                    // For TCD2, Off and any value not listed both fall back to 50.
+                    // For TCD2, Fifty and any value not listed both fall back to 50.
                     datarate = 50;
                 }
                 else if (mMethod.ModuleParameters[traceNumber - 1].TCDDataRate2.ValueAsEnum == DataRateTCD2.Hundred)
@@ -285,10 +285,10 @@ namespace Nortadex.Drivers.FusionGC.RC.Net.Method
             }
             else
             {
-                if (mMethod.ModuleParameters[traceNumber - 1].TCDDataRate1.ValueAsEnum == DataRate.Off)
+                if (mMethod.ModuleParameters[traceNumber - 1].TCDDataRate1.ValueAsEnum == DataRate.TwentySevenAndHalf)
                 {
-                    // For TCD1, Off reports 27.5; anything other than Off and FiftyFive reports
-                    // 110.
+                    // For TCD1, TwentySevenAndHalf reports 27.5; anything other than that and
+                    // FiftyFive reports 110.
                     datarate = 27.5;
                 }
                 else if (mMethod.ModuleParameters[traceNumber - 1].TCDDataRate1.ValueAsEnum == DataRate.FiftyFive)
