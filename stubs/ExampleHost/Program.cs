@@ -131,9 +131,13 @@ namespace ExampleHost
                 {
                     tabs.SelectedTab = page;
                     form.Refresh();
+                    Application.DoEvents();
                     using (var bitmap = new Bitmap(form.Width, form.Height))
                     {
-                        form.DrawToBitmap(bitmap, new Rectangle(0, 0, form.Width, form.Height));
+                        using (var graphics = Graphics.FromImage(bitmap))
+                        {
+                            graphics.CopyFromScreen(form.Location, Point.Empty, form.Size);
+                        }
                         bitmap.Save(screenshot.Replace(".png", "-" + (++shot) + ".png"));
                     }
                 }
