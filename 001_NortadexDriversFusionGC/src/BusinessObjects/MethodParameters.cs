@@ -180,6 +180,7 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
             for (int i = 0; i < this.Configuration.NumberOfModulesInstalled.Value; i++)
             {
                 this.ModuleParameters[i].ConfigurationChanged(i, this.Configuration);
+                this.UpdateModuleDetectorType(i, this.Configuration.ModuleConfiguration.ModuleDetectorType.GetValue(i));
             }
         }
 

@@ -367,9 +367,8 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
             // at 30 and 0.1.
             this.ColumnTemperatureProgram.SetPointColumn.Bounds = new Bounds<double>(30d, System.Convert.ToDouble(configuration.ModuleConfiguration.MaxColumnTemperature.GetValue(moduleIndex)));
             this.ColumnTemperatureProgram.RateColumn.Bounds = new Bounds<double>(0.1, System.Convert.ToDouble(configuration.ModuleConfiguration.MaxColumnRampageStep.GetValue(moduleIndex)));
-            // A new sensitivity instance replaces the one that was added to the container in the
-            // constructor, and it is reset to Standard.
-            this.TCDSensitivity = new EnumParameter<Sensitivity>("TCDSensitivity", Resources.Sensitivity, Unit.None, new string[] { Resources.High, Resources.Standard }, Sensitivity.Standard);
+            // The sensitivity held in the container is reset to Standard.
+            this.TCDSensitivity.ValueAsEnum = Sensitivity.Standard;
         }
 
         /// <summary>

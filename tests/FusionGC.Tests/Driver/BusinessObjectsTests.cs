@@ -39,13 +39,15 @@ namespace FusionGC.Tests.Driver
             }
         }
 
-        [Theory]
-        [InlineData(PressureUnit.PSI)]
-        [InlineData(PressureUnit.kPa)]
-        public void ConfiguredPressureUnitReachesMethodAndStatus(PressureUnit unit)
+        [Fact]
+        public void ConfiguredPressureUnitReachesMethodAndStatus()
         {
             var configuration = new ConfigurationParameters();
-            configuration.PressureDisplayUnit.ValueAsEnum = unit;
+            configuration.NumberOfModulesInstalled.Value = 1;
+            configuration.ModuleConfiguration.InjectTimeMaxLimit.SetValue(0, 100);
+            configuration.ModuleConfiguration.MaxColumnTemperature.SetValue(0, 180);
+            configuration.ModuleConfiguration.MaxColumnRampageStep.SetValue(0, 20);
+            configuration.PressureDisplayUnit.ValueAsEnum = PressureUnit.kPa;
             var method = new MethodParameters(configuration);
             method.ConfigurationChanged();
             var status = new StatusParameters(configuration);

@@ -10,7 +10,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
     /// <summary>
     /// Represents the state in which the system goes offline
     /// </summary>
-    internal class UnlicensedState : BaseCommunicationState
+    internal class UnlicensedState : OfflineState
 	{
 	    /// <summary>
 		/// Creates an instance of this class
@@ -25,6 +25,13 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
         public override CommunicationState CurrentCommunicationStateType
         {
             get { return CommunicationState.Unlicensed; }
+        }
+
+        /// <summary>
+        /// No way out for this kernel: unlike Offline, no new connection is started.
+        /// </summary>
+        public override void ActivateCommunication(string IPAddress, bool authenticationRequired)
+        {
         }
 
         /// <summary>
