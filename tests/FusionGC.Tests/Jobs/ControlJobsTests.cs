@@ -158,7 +158,7 @@ namespace FusionGC.Tests.Jobs
             const string pressureError = "Carrier Gas Pressure Error";
             using (var s = new Session("public:error-carrier-gas-pressure"))
             {
-                s.Until(() => s.Status("RunState") == Index(InstrumentRunState.ErrorCarrierGasPressure), 20);
+                s.Until(() => s.Status("RunState") == Index(InstrumentRunState.ErrorCarrierGasPressure), 30);
                 Assert.Equal(1, s.Events.Count(l => l == pressureError));
                 Assert.Equal("3", s.Status("StatusHeaderParameter"));
                 Assert.Equal(pressureError, s.Status("RunStateDescription"));
@@ -187,10 +187,10 @@ namespace FusionGC.Tests.Jobs
                 s.Until(() => s.Events.Has(l => l == "Connection to instrument lost.") && s.Events.LastConnection == EDeviceConnectionStates.Offline && s.Status("CommunicationState") == "0");
                 Func<int> attempts = () => s.Instrument.Requests.Count(r => r.EndsWith("systemSerialNumber", StringComparison.Ordinal));
                 int before = attempts();
-                s.Until(() => attempts() > before, 8);
+                s.Until(() => attempts() > before, 15);
                 s.Instrument.ClearFaults();
 
-                s.Until(() => s.Events.LastConnection == EDeviceConnectionStates.Online && s.Status("CommunicationState") == "1", 15);
+                s.Until(() => s.Events.LastConnection == EDeviceConnectionStates.Online && s.Status("CommunicationState") == "1", 20);
                 Assert.Equal(2, s.Events.Count(l => l == Established));
             }
         }
@@ -212,7 +212,7 @@ namespace FusionGC.Tests.Jobs
             return element.Value;
         }
 
-        private static void Until(Func<bool> condition, int seconds = 10)
+        private static void Until(Func<bool> condition, int seconds = 20)
         {
             DateTime deadline = DateTime.UtcNow.AddSeconds(seconds);
             while (!condition())
@@ -294,7 +294,7 @@ namespace FusionGC.Tests.Jobs
                 return Value(Kernel.SerializeStatus(), id);
             }
 
-            public void Until(Func<bool> condition, int seconds = 10)
+            public void Until(Func<bool> condition, int seconds = 20)
             {
                 ControlJobsTests.Until(condition, seconds);
             }

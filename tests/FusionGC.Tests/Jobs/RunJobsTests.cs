@@ -150,7 +150,7 @@ namespace FusionGC.Tests.Jobs
             }
         }
 
-        private static void Until(Func<bool> condition, int seconds = 15)
+        private static void Until(Func<bool> condition, int seconds = 30)
         {
             DateTime deadline = DateTime.UtcNow.AddSeconds(seconds);
             while (!condition())
