@@ -6,7 +6,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Hardware
     /// <summary>
     /// This interface encapsulates the FusionGC instrument communication layer.
     /// </summary>
-    public partial interface IHardwareLayer : IDisposable
+    public interface IHardwareLayer : IDisposable
     {
         /// <summary>
         /// Returns whether communication was established; the serial number and remote security
@@ -93,10 +93,12 @@ namespace Nortadex.Drivers.FusionGC.Control.Hardware
         /// Reads run data for one module from the location returned by GetRunDataLocation.
         /// </summary>
         string GetRunData(string workingDataLocation, int moduleIndex);
+        void  AbortRun();
         /// <summary>
         /// Sets how long the module collects data in the run, as a double.
         /// </summary>
         void DownloadTotalTimeForModule(ModuleName moduleName, double collectTime);
+        string GetRunDataLocation();
 
         string UploadSampleConditionerFlowRateValue();
         int UploadPurgeTimeValue();
