@@ -28,12 +28,8 @@ namespace Persistent.Drivers.Views
         /// </summary>
         private void InitializeComponent()
         {
-            this.components = new System.ComponentModel.Container();
             this.mGroupBoxView = new System.Windows.Forms.GroupBox();
-            this.mIcon = new System.Windows.Forms.PictureBox();
-            this.mLabel = new System.Windows.Forms.Label();
-            this.mToolTip = new System.Windows.Forms.ToolTip(this.components);
-            ((System.ComponentModel.ISupportInitialize)(this.mIcon)).BeginInit();
+            this.mStatusIconView = new Persistent.Drivers.Views.ComponentStatusIconView();
             this.SuspendLayout();
             // 
             // mGroupBoxView
@@ -45,39 +41,23 @@ namespace Persistent.Drivers.Views
             this.mGroupBoxView.TabIndex = 0;
             this.mGroupBoxView.TabStop = false;
             // 
-            // mIcon
+            // mStatusIconView
             // 
-            this.mIcon.Location = new System.Drawing.Point(8, 0);
-            this.mIcon.Name = "mIcon";
-            this.mIcon.Size = new System.Drawing.Size(24, 24);
-            this.mIcon.TabIndex = 1;
-            this.mIcon.TabStop = false;
-            // 
-            // mLabel
-            // 
-            this.mLabel.AutoSize = true;
-            this.mLabel.Location = new System.Drawing.Point(32, 6);
-            this.mLabel.Name = "mLabel";
-            this.mLabel.Size = new System.Drawing.Size(29, 13);
-            this.mLabel.TabIndex = 2;
-            this.mLabel.Text = "label";
-            this.mLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            // 
-            // mToolTip
-            // 
-            this.mToolTip.InitialDelay = 2000;
+            this.mStatusIconView.DisplayName = "label";
+            this.mStatusIconView.Location = new System.Drawing.Point(8, 0);
+            this.mStatusIconView.Name = "mStatusIconView";
+            this.mStatusIconView.Size = new System.Drawing.Size(57, 26);
+            this.mStatusIconView.TabIndex = 1;
             // 
             // ComponentStatusIconGroupBoxView
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.mIcon);
-            this.Controls.Add(this.mLabel);
+            this.Controls.Add(this.mStatusIconView);
             this.Controls.Add(this.mGroupBoxView);
             this.Name = "ComponentStatusIconGroupBoxView";
             this.Padding = new System.Windows.Forms.Padding(0, 7, 0, 0);
             this.Size = new System.Drawing.Size(293, 196);
-            ((System.ComponentModel.ISupportInitialize)(this.mIcon)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -86,8 +66,6 @@ namespace Persistent.Drivers.Views
         #endregion
 
         private System.Windows.Forms.GroupBox mGroupBoxView;
-        private System.Windows.Forms.PictureBox mIcon;
-        private System.Windows.Forms.Label mLabel;
-        private System.Windows.Forms.ToolTip mToolTip;
+        private ComponentStatusIconView mStatusIconView;
     }
 }
