@@ -478,7 +478,8 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
                 }
                 catch (System.Exception e)
                 {
-                    System.Windows.Forms.MessageBox.Show(e.Message);
+                    LogTraces.Driver.Error("OnlineState.DownloadModuleParameters() - " + e.ToString());
+                    throw;
                 }
                 
                 Owner.HardwareLayer.DownloadSensitivityValue(moduleName, this.GetSensitivityValue(moduleMethodParameters.TCDSensitivity.ValueAsEnum));
