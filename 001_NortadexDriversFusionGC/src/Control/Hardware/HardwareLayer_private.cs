@@ -95,9 +95,10 @@ namespace Nortadex.Drivers.FusionGC.Control.Hardware
             }
             catch (Exception exception)
             {
-                // Any failure shows a message box and returns, leaving the remaining rows at
-                // defaults, and GetConfigurationFromInstrument still returns true.
+                // Any failure shows a message box and is then passed on to the caller, so the
+                // configuration is not treated as complete.
                 MessageBox.Show(exception.Message);
+                throw;
             }
         }
 
