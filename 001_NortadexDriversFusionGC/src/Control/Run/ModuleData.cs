@@ -75,7 +75,10 @@ namespace Nortadex.Drivers.FusionGC.Control.Run
             // Returns the points after the first lastDataCount; lastDataCount must lie between 0
             // and DataSize. Example: size 500, last 450 gives 50 points.
             int[] currentDataPoints = new int[DataSize - lastDataCount];
-            Array.Copy(mDataPoints, lastDataCount, currentDataPoints, 0, DataSize - lastDataCount);
+            if (mDataPoints != null)
+            {
+                Array.Copy(mDataPoints, lastDataCount, currentDataPoints, 0, DataSize - lastDataCount);
+            }
             return currentDataPoints;
         }
 
