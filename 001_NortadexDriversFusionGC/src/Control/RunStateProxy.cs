@@ -248,6 +248,8 @@ namespace Nortadex.Drivers.FusionGC.Control
 
         public void Dispose()
         {
+            (mRunStateMachine as IRunStateMachine).CommunicationStateMachine.StateChanged -= CommunicationStateMachine_StateChanged;
+            CancelPeriodicStatusRequest();
             mRunStateMachine.Dispose();
         }
 
