@@ -190,8 +190,28 @@ namespace Nortadex.Drivers.FusionGC.Presenters
         {
             if (this.mView != null)
             {
-                // The table presenters and the event handlers added in Connect are not released
-                // here.
+                // The table presenters and the event handlers added in Connect are released here
+                // as well.
+                this.mView.ConfigurationRetrieved -=
+                    new EventHandler<ConfigurationEventArgs>(View_ConfigurationRetrieved);
+                this.mConfiguration.C1GasConnector.ValueChanged -=
+                    new EventHandler<EnumValueChangedEventArgs>(C1GasConnector_ValueChanged);
+                this.mConfiguration.C2ConnectedGas.ValueChanged -=
+                    new EventHandler<BooleanValueChangedEventArgs>(C2ConnectedGas_ValueChanged);
+                this.mConfiguration.C3GasConnector.ValueChanged -=
+                    new EventHandler<EnumValueChangedEventArgs>(C3GasConnector_ValueChanged);
+                this.mConfiguration.C2GasConnector.ValueChanged -=
+                    new EventHandler<EnumValueChangedEventArgs>(C2GasConnector_ValueChanged);
+                this.mConfiguration.C4ConnectedGas.ValueChanged -=
+                    new EventHandler<BooleanValueChangedEventArgs>(C4ConnectedGas_ValueChanged);
+                this.mConfiguration.C4GasConnector.ValueChanged -=
+                    new EventHandler<EnumValueChangedEventArgs>(C4GasConnector_ValueChanged);
+                this.mConfiguration.UseIPAddress.ValueChanged -=
+                    new EventHandler<BooleanValueChangedEventArgs>(UseIPAddress_ValueChanged);
+                this.mView.UseIPAddressSelectionChanged -=
+                    new EventHandler<UseIPAddressEventArgs>(View_UseIPAddressSelectionChanged);
+                this.mGeneralModuleInformationTablePresenter.Dispose();
+                this.mSpecificModuleConfigurationTablePresenter.Dispose();
                 this.mIPAddressPresenter.Dispose();
                 this.mPartNumberPresenter.Dispose();
                 this.mSerialNumberPresenter.Dispose();
@@ -293,13 +313,16 @@ namespace Nortadex.Drivers.FusionGC.Presenters
         }
 
         /// <summary>
-        /// Module 4 (row 3) uses the C4 gas.
+        /// Module 4 (row 3) uses the C4 gas when C4 is connected.
         /// </summary>
         private void C4GasConnector_ValueChanged(object sender, EnumValueChangedEventArgs e)
         {
-            this.mConfiguration.ModuleConfiguration.ModuleCarrierGas.SetValue(
-                3,
-                ConfigurationParameters.GetResourceStringForCarrierGas(this.mConfiguration.C4GasConnector.ValueAsEnum));
+            if (this.mConfiguration.C4ConnectedGas.Value)
+            {
+                this.mConfiguration.ModuleConfiguration.ModuleCarrierGas.SetValue(
+                    3,
+                    ConfigurationParameters.GetResourceStringForCarrierGas(this.mConfiguration.C4GasConnector.ValueAsEnum));
+            }
         }
 
         /// <summary>
@@ -322,13 +345,16 @@ namespace Nortadex.Drivers.FusionGC.Presenters
         }
 
         /// <summary>
-        /// Module 2 (row 1) uses the C2 gas; the connected flag is not checked here.
+        /// Module 2 (row 1) uses the C2 gas when C2 is connected.
         /// </summary>
         private void C2GasConnector_ValueChanged(object sender, EnumValueChangedEventArgs e)
         {
-            this.mConfiguration.ModuleConfiguration.ModuleCarrierGas.SetValue(
-                1,
-                ConfigurationParameters.GetResourceStringForCarrierGas(this.mConfiguration.C2GasConnector.ValueAsEnum));
+            if (this.mConfiguration.C2ConnectedGas.Value)
+            {
+                this.mConfiguration.ModuleConfiguration.ModuleCarrierGas.SetValue(
+                    1,
+                    ConfigurationParameters.GetResourceStringForCarrierGas(this.mConfiguration.C2GasConnector.ValueAsEnum));
+            }
         }
 
         /// <summary>
