@@ -96,18 +96,8 @@ namespace Nortadex.Drivers.FusionGC.Presenters
 		/// <param name="view">The view</param>
 		public ModuleMethodPresenter(ModuleMethodParameters parameters, IModuleMethodView view)
 		{
-			// Connect builds every child presenter, so the handlers below can only be attached
-			// after it has run; subscribing first would dereference null parameters and
-			// presenters.
+			// Connect builds every child presenter and attaches the handlers after them.
 			Connect(parameters, view);
-			
-			// Any edit to the temperature program reruns the backflush check against the new total
-			// ramp time.
-			mParameters.ColumnTemperatureProgram.CellValueChanged += ColumnTemperatureProgram_CellValueChanged;
-
-			// Backflush text is intercepted before it is stored, so it can be checked against the
-			// ramp time and rejected with an error.
-			mBackFlushTimePresenter.AboutToSetParameterValue += BackFlushTimePresenter_AboutToSetParameterValue;
 		}
 
 		#region DESTRUCTOR
@@ -171,6 +161,9 @@ namespace Nortadex.Drivers.FusionGC.Presenters
 			mInjectorTemperaturePresenter = new NumericalPresenter<int>(mParameters.InjectorTemperature, mView.InjectorTemperatureView);
 			mInjectTimePresenter = new NumericalPresenter<int>(mParameters.InjectTime, mView.InjectTimeView);
 			mBackFlushTimePresenter = new NumericalPresenter<int>(mParameters.BackFlushTime, mView.BackFlushTimeView);
+			// Backflush text is intercepted before it is stored, so it can be checked against the
+			// ramp time and rejected with an error.
+			mBackFlushTimePresenter.AboutToSetParameterValue += BackFlushTimePresenter_AboutToSetParameterValue;
 			// Backflush time is held to 0-240 here, and a stored value outside that range is
 			// truncated. The error check in the backflush handler relies on this same upper limit.
 			mParameters.BackFlushTime.SetBoundsAndTruncateValue(new Bounds<int>(0, 240));
@@ -181,9 +174,12 @@ namespace Nortadex.Drivers.FusionGC.Presenters
 			mColumnTemperatureProgramPresenter = new TableWithButtonPresenter(mView.ColumnTemperatureProgramView, mParameters.ColumnTemperatureProgramDataPresenter);
 
 			mDisableModulePresenter = new BooleanPresenter(mParameters.DisableModule, mView.DisableModuleView);
-			// This subscription is not removed in Disconnect, so each Connect on the same
-			// parameters adds one more handler.
+			// This subscription is removed again in Disconnect.
 			mParameters.DisableModule.ValueChanged += DisableModule_ValueChanged;
+
+			// Any edit to the temperature program reruns the backflush check against the new total
+			// ramp time.
+			mParameters.ColumnTemperatureProgram.CellValueChanged += ColumnTemperatureProgram_CellValueChanged;
 		}
 
 		/// <summary>
@@ -205,6 +201,8 @@ namespace Nortadex.Drivers.FusionGC.Presenters
 				mColumnPressurePresenter.Disconnect();
 				mColumnTemperatureProgramPresenter.Disconnect();
 				mDisableModulePresenter.Disconnect();
+				mParameters.DisableModule.ValueChanged -= DisableModule_ValueChanged;
+				mParameters.ColumnTemperatureProgram.CellValueChanged -= ColumnTemperatureProgram_CellValueChanged;
 
 				mView = null;
 				mParameters = null;
@@ -396,7 +394,9 @@ namespace Nortadex.Drivers.FusionGC.Presenters
 			{
 				sensitivityParameter = new EnumParameter<Sensitivity>("TCDSensitivity", Resources.Sensitivity, Unit.None, new string[] { Resources.High, Resources.Standard }, Sensitivity.Standard);
 			}
-			// This parameter is only bound to the view and is never stored in mParameters.
+			// This parameter is only bound to the view and is never stored in mParameters. The
+			// choice still reaches the method through the presenter that Connect bound to
+			// mParameters.TCDSensitivity, which stays connected to the same view.
 			mSensitivityPresenter = new EnumPresenter(sensitivityParameter, mView.TCDSensitivityView);
 		}
 
