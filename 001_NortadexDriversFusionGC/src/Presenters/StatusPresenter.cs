@@ -150,8 +150,7 @@ namespace Nortadex.Drivers.FusionGC.Presenters
 			mConsolidatedStatusPresenter = new StringPresenter(mStatusParameters.RunStateDescription, mView.ConsolidatedStatusView);
 			mCommunicationStatePresenter = new StringPresenter(statusParameters.CommunicationStateDescription, mView.CommunicationStateView);
 
-			// This subscription is not removed in Disconnect, so each Connect adds another
-			// handler.
+			// This subscription is removed in Disconnect.
 			mStatusParameters.SetInletTemperature.ValueChanged += SetInletTemperature_ValueChanged;
 		}
 
@@ -172,7 +171,10 @@ namespace Nortadex.Drivers.FusionGC.Presenters
 				mInletTemperaturePresenter.Disconnect();
 				mRuntimePresenter.Disconnect();
 				mStatusIconHeaderPresenter.Disconnect();
+				mConsolidatedStatusPresenter.Disconnect();
+				mCommunicationStatePresenter.Disconnect();
 
+				mStatusParameters.SetInletTemperature.ValueChanged -= SetInletTemperature_ValueChanged;
 				mView = null;
 				mStatusParameters = null;
 			}
