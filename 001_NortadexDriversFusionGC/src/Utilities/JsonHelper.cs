@@ -154,9 +154,9 @@ namespace Nortadex.Drivers.FusionGC.Utilities
                         }
                         index++;
                     }
-                    item = simpleText.Substring(0, pos);
+                    item = simpleText.Substring(0, pos).Trim();
                     if (item[0] == ',')
-                        item = item.Substring(1, item.Length - 1);
+                        item = item.Substring(1, item.Length - 1).Trim();
                     value = simpleText.Substring(pos + 1, index - pos - 1);
                     if (value[0] == ':')
                         value = value.Substring(1, value.Length - 1);
@@ -174,9 +174,9 @@ namespace Nortadex.Drivers.FusionGC.Utilities
                 }
                 else
                 {
-                    item = simpleText.Substring(0, pos);
+                    item = simpleText.Substring(0, pos).Trim();
                     if (item[0] == ',')
-                        item = item.Substring(1, item.Length - 1);
+                        item = item.Substring(1, item.Length - 1).Trim();
                     if (-1 == nextParam)
                     {
                         value = simpleText.Substring(pos + 1, simpleText.Length - pos - 1);
