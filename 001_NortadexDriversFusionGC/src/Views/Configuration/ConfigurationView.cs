@@ -215,9 +215,9 @@ namespace Nortadex.Drivers.FusionGC.Views.Configuration
 
             // Validate
             string msg;
-            // The validation message is discarded. Only the IP address view is checked, even when
-            // the host name option is selected.
-            return mIPAddressView.IsValid(out msg);
+            // The validation message is discarded. Only the view matching the selected option is
+            // checked.
+            return mUseIPAddressOption.Checked ? mIPAddressView.IsValid(out msg) : mHostnameView.IsValid(out msg);
         }
 
         /// <summary>
