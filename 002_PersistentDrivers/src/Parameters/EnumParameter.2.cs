@@ -78,10 +78,9 @@ namespace Persistent.Drivers.Parameters
     /// <returns> Index of the enum value given in the EnumParameter's array. </returns>
     public int EnumToIndex(T enumValue)
     {
-      // The underlying numeric value is used as the index, so this only matches IndexToEnum when
-      // the enum values run 0, 1, 2... in order; an enum with values 1, 2, 4 would map to indexes
-      // 1, 2, 4.
-      return (Int32)Convert.ChangeType(enumValue, typeof(Int32), CultureInfo.InvariantCulture);
+      // The position of the value in the enum array is used as the index, so this matches
+      // IndexToEnum whatever numeric values the enum members have.
+      return Array.IndexOf(this.mEnumValues, enumValue);
     }
 
     /// <summary>
