@@ -123,8 +123,13 @@ namespace Persistent.Drivers.Presenters {
 
 		#region IView event handlers
 		private void mView_Restore(object sender, EventArgs e) {
-			// This call has no RowCount check, unlike Connect and ValueChanged.
-			mView.Value = mParameter.ValueToString(mRowIndex, CultureInfo.CurrentCulture);
+			// Same RowCount check as Connect and ValueChanged.
+			if (mParameter.RowCount > mRowIndex) {
+				mView.Value = mParameter.ValueToString(mRowIndex, CultureInfo.CurrentCulture);
+			}
+			else {
+				mView.Value = "";
+			}
 		}
 
 		private void mView_ValueChanged(object sender, TextValueChangedEventArgs e) {
