@@ -139,7 +139,8 @@ namespace Persistent.Drivers.Presenters.ExtraTableDataPresenters
       {
         if (kvp.Key > rowIndex)
         {
-          transformedDuplicatedValues.Add(kvp.Value);
+          if (!transformedDuplicatedValues.Contains(kvp.Value))
+            transformedDuplicatedValues.Add(kvp.Value);
           mDuplicatedRows.Add(kvp.Key - 1, kvp.Value);
         }
         else
