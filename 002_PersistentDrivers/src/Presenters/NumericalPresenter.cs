@@ -24,7 +24,7 @@ namespace Persistent.Drivers.Presenters {
 		private void Parameter_PrecisionChanged (object sender, NumericalPrecisionChangedEventArgs e) {
 			// Precision changes the formatting of both the value and the bounds in the
 			// description, so both are rebuilt.
-			View.Value = DoValueToDisplay (Parameter.Value);
+			View.Value = ValueToDisplay (Parameter.Value);
 			View.SetDescription (BuildDescription ());
 		}
 		void mParameter_ValueChanged (object sender, NumericalValueChangedEventArgs<T> e) {
