@@ -148,7 +148,7 @@ namespace Persistent.Drivers.Presenters
 
         protected override String ValueToDisplay(T value)
         {
-            double convertedValue = Tools.ConvertPressure(
+            double convertedValue = (null == Parameter.Bounds) ? ValueToDisplayAsNumerical(value).ToDouble(CultureInfo.InvariantCulture) : Tools.ConvertPressure(
                                         value.ToDouble(CultureInfo.InvariantCulture),
                                         Parameter.Precision,
                                         new Bounds<double>(Parameter.Bounds.Min.ToDouble(CultureInfo.InvariantCulture),
