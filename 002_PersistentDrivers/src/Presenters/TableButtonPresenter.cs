@@ -121,13 +121,17 @@ namespace Persistent.Drivers.Presenters
 
             if (selectedRows.Length > 0)
             {
-                // Rows are removed from the last selected entry to the first, so that removing one
-                // row does not shift the indexes of entries still to be removed. This holds only
-                // when the selection is in ascending order.
-                for (int idx = selectedRows.Length - 1; idx >= 0; idx--)
+                // Rows are removed from the highest table index to the lowest, so that removing one
+                // row does not shift the indexes of entries still to be removed.
+                int[] rowIndexes = new int[selectedRows.Length];
+                for (int i = 0; i < selectedRows.Length; i++)
                 {
-                    int rowIndex = ViewRowIndexToParameterRowIndex(selectedRows[idx]);
-                    RemoveRow(rowIndex);
+                    rowIndexes[i] = ViewRowIndexToParameterRowIndex(selectedRows[i]);
+                }
+                Array.Sort(rowIndexes);
+                for (int idx = rowIndexes.Length - 1; idx >= 0; idx--)
+                {
+                    RemoveRow(rowIndexes[idx]);
                 }
             }
         }
@@ -375,6 +379,10 @@ namespace Persistent.Drivers.Presenters
             {
                 // Copiar el valor de la fila insertada o añadida, a partir de la fila anterior.
                 int previousIndex = timeMachine.OriginalRowIndexToSortedIndex(rowIndex) - 1;
+                if (previousIndex < 0)
+                {
+                    return;
+                }
                 int previous = timeMachine.SortedRowIndexesToOriginalIndexes(previousIndex);
 
                 // Pump 0 is copied first, then pumps 1 up to MaximumNumberOfPumps - 1. Every
