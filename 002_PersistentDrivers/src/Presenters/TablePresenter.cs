@@ -159,6 +159,21 @@ namespace Persistent.Drivers.Presenters
         private void mParameter_RowsInserted(object sender, RowsInsertedEventArgs e)
         {
             mView.InsertRows(e.RowIndex, e.InsertedRowCount);
+
+            // Stored errors at or below the insertion point move down with their rows.
+            for (int row = mParameter.RowCount - e.InsertedRowCount - 1; row >= e.RowIndex; row--)
+            {
+                foreach (ColumnParameter column in mParameter)
+                {
+                    string message, errorStateValue;
+
+                    if (Errors.IsSet(column.ColumnIndex, row, out message, out errorStateValue))
+                    {
+                        Errors.Clear(column.ColumnIndex, row);
+                        Errors.SetError(column.ColumnIndex, row + e.InsertedRowCount, message, errorStateValue);
+                    }
+                }
+            }
         }
 
         /// <summary>
