@@ -156,9 +156,13 @@ namespace Persistent.Drivers.Utilities
         /// <seealso cref="Object.GetHashCode"/>
         public override int GetHashCode()
         {
-            // The hash is based on identity, so two Bounds that are Equal can still hash
-            // differently in hashed collections.
-            return base.GetHashCode();
+            // The hash is based on Min and Max, so two Bounds that are Equal hash alike
+            // in hashed collections.
+            unchecked
+            {
+                var hash = Min == null ? 0 : Min.GetHashCode();
+                return (hash * 397) ^ (Max == null ? 0 : Max.GetHashCode());
+            }
         }
 
     }
