@@ -142,6 +142,7 @@ namespace Persistent.Drivers.Utilities.Control
 
         public IInvokeResult Invoke(DispatcherRequest request, params object[] args)
         {
+            mEmptyEvent.Reset();
             return mDispatcher.Invoke(request, args);
         }
 
