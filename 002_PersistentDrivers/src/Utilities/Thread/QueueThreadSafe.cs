@@ -111,9 +111,10 @@ namespace Persistent.Drivers.Utilities.Thread
         {
             lock (mQueue)
             {
-                // The event is not reset here, so after Clear, WaitNotEmpty returns true at once
-                // until the next Pop on an empty queue.
+                // The event is reset inside the lock, so after Clear, WaitNotEmpty waits until the
+                // next Push.
                 mQueue.Clear();
+                mNotEmpty.Reset();
             }
         }
 
