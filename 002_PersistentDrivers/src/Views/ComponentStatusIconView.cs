@@ -101,8 +101,8 @@ namespace Persistent.Drivers.Views
                     }
                 }
 
-                // If the key is missing from the items, the lookup in UpdateToolTip throws once a
-                // description and items are set.
+                // If the key is missing from the items, UpdateToolTip keeps the previous tooltip
+                // text.
                 UpdateToolTip();
             }
         }
@@ -204,7 +204,7 @@ namespace Persistent.Drivers.Views
         {
             // Until both a description and at least one item exist, no tooltip text can be built
             // and the old one is kept.
-            if (mDescription == null || mItems == null || mItems.Count == 0)
+            if (mDescription == null || mItems == null || mItems.Count == 0 || !mItems.ContainsKey(mCurrentItemIndex))
             {
                 return; // nothing to do at this point
             }
