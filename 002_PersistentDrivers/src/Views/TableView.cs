@@ -906,7 +906,7 @@ namespace Persistent.Drivers.Views
             for (int i = 0; i < mGridView.SelectedCells.Count; ++i)
             {
                 cells[i] = new CellEventArgs(mGridView.SelectedCells[i].ColumnIndex - 1,
-                    mGridView.SelectedCells[i].RowIndex);
+                    ViewToOriginalRow(mGridView.SelectedCells[i].RowIndex));
             }
             return cells;
         }
