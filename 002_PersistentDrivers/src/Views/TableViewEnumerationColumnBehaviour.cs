@@ -66,8 +66,12 @@ namespace Persistent.Drivers.Views
         {
             if (cleanManaged)
             {
-                // Handlers already on a live editing control stay attached; only the grid hook is
-                // removed here.
+                // Handlers on a live editing control are detached along with the grid hook.
+                DataGridViewComboBoxEditingControl control = mGrid.EditingControl as DataGridViewComboBoxEditingControl;
+                if (control != null)
+                {
+                    DisconnectControlEvents(control);
+                }
                 mGrid.EditingControlShowing -= new DataGridViewEditingControlShowingEventHandler(mGrid_EditingControlShowing);
                 mGrid = null;
             }
