@@ -78,8 +78,9 @@ namespace Persistent.Drivers.Views
         }
 
         /// <summary>
-        /// Sums header width and visible column widths, and header height plus row heights,
-        /// ignoring scrolling; e.g. headers 40, columns 100 and 80 put column 2 at x 220.
+        /// Sums header width and visible column widths, and header height plus row heights, less
+        /// scrolled-off content and relative to the grid's parent; e.g. unscrolled at the parent's
+        /// origin, headers 40, columns 100 and 80 put column 2 at x 220.
         /// </summary>
         private Point GetCellLocation(Int32 columnIndex, Int32 rowIndex)
         {
@@ -100,19 +101,20 @@ namespace Persistent.Drivers.Views
                         xLocation += mGrid.Columns[i].Width;
                     }
                 }
+                xLocation -= mGrid.HorizontalScrollingOffset;
             }
 
             if (rowIndex >= 0)
             {
                 yLocation += mGrid.ColumnHeadersHeight;
 
-                for (Int32 i = 0; i < rowIndex; i++)
+                for (Int32 i = Math.Max(0, mGrid.FirstDisplayedScrollingRowIndex); i < rowIndex; i++)
                 {
                     yLocation += mGrid.Rows[i].Height;
                 }
             }
 
-            return new Point(xLocation, yLocation);
+            return new Point(xLocation + mGrid.Left, yLocation + mGrid.Top);
         }
 
         private void mToolTipTimer_Tick(object sender, EventArgs e)
