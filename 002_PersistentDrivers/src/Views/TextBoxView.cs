@@ -234,6 +234,8 @@ namespace Persistent.Drivers.Views
             string text = "";
             if (!string.IsNullOrEmpty(mDescription))
                 text += mDescription;
+            else if (!string.IsNullOrEmpty(mErrorMessage))
+                text = mErrorMessage;
 
             // Set on all three parts so hovering anywhere on the row shows the same text.
             mToolTip.SetToolTip(mLabel, text);
