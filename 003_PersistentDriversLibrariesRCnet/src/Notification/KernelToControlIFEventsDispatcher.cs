@@ -233,7 +233,21 @@ namespace Persistent.Drivers.Libraries.RCnet.Notification
                     // condition. Because the event is auto-reset, one signal can cover several
                     // pushes, which is why the dispatch methods drain whole queues.
                     if (eventDispatcher.mAutoResetEvent.WaitOne(500))
-                        DoWorkOnce(eventDispatcher);
+                    {
+                        try
+                        {
+                            DoWorkOnce(eventDispatcher);
+                        }
+                        catch (Exception handlerException)
+                        {
+                            // A failing handler must not stop dispatching; re-signal so the rest of the queues is drained.
+                            if (eventDispatcher.mLogger != null)
+                            {
+                                eventDispatcher.mLogger.Error("Exception in ControlIFEventsHandler.DoWorkOnce()", handlerException);
+                            }
+                            eventDispatcher.mAutoResetEvent.Set();
+                        }
+                    }
                 }
             }
             catch (Exception e)

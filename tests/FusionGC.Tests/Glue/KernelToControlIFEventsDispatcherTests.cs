@@ -37,6 +37,14 @@ namespace FusionGC.Tests.Glue
             using (var dispatcher = new KernelToControlIFEventsDispatcher())
             {
                 dispatcher.LogError += (code, display, invariant) => logs.Add(code + " " + display + " " + invariant);
+                // A host handler that throws does not stop the messages after it.
+                dispatcher.LogError += (code, display, invariant) =>
+                {
+                    if (display == "Fehler")
+                    {
+                        throw new System.InvalidOperationException(display);
+                    }
+                };
                 dispatcher.KernelLogError(LogType.LogAndAbortSequenceAfterRunCompletes, "Fehler", "failure");
                 dispatcher.KernelLogError(LogType.LogWarningMessage, "Achtung", "warning");
             }
