@@ -40,8 +40,12 @@ namespace Persistent.Drivers.Libraries.RCnet
                 if (cancelRequest.ReturnValue == EDriverRequestReturnValue.Ok)
                 {
                     // Only an Ok reply replaces the result with RequestValue; any other reply
-                    // leaves it true.
+                    // makes it false.
                     returnValue = cancelRequest.RequestValue;
+                }
+                else
+                {
+                    returnValue = false;
                 }
             }
 
