@@ -138,7 +138,6 @@ namespace Nortadex.Drivers.FusionGC.Presenters
 
 			mColumnTemperaturePresenter = new SetPointActualPresenter<double>();
 			mColumnTemperaturePresenter.Connect(mModuleStatus.ActualColumnTemperature, mModuleStatus.SetColumnTemperature, mView.ColumnTemperatureView);
-			// The header icon presenter is created here but is not disconnected in Disconnect.
 			mModuleHeaderStatusView = new EnumPresenter(mModuleStatus.ModuleStatusHeaderParameter, mView.ModuleStatusHeaderIcon);
 		}
 
@@ -156,6 +155,7 @@ namespace Nortadex.Drivers.FusionGC.Presenters
 				mTCDTemperaturePresenter.Disconnect();
 				mColumnHeadPressurePresenter.Disconnect();
 				mColumnTemperaturePresenter.Disconnect();
+				mModuleHeaderStatusView.Disconnect();
 
 				mView = null;
 				mModuleStatus = null;
