@@ -9,7 +9,7 @@ namespace FusionGC.Tests.Jobs
     using Persistent.Drivers.Parameters;
     using Xunit;
 
-    /// <summary>J1-J5: the configuration jobs of ConfigIF, with the stand-in's two-module configuration.</summary>
+    /// <summary>The configuration jobs of ConfigIF, with the stand-in's two-module configuration.</summary>
     public class ConfigurationJobsTests
     {
         private static string TwoModuleConfiguration()

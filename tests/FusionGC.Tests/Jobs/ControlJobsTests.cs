@@ -16,7 +16,7 @@ namespace FusionGC.Tests.Jobs
     using Persistent.Drivers.Utilities;
     using Xunit;
 
-    /// <summary>J7, J8, J9 and J14 through ControlIF, and the status-poll rules behind the licence check (kernel path, jobs.md B.0).</summary>
+    /// <summary>The control jobs through ControlIF, and the status-poll rules behind the licence check (kernel path).</summary>
     public class ControlJobsTests
     {
         private const string Established = "Instrument to Controller communication established.";

@@ -17,7 +17,7 @@ namespace FusionGC.Tests.Jobs
             return DriverRequestSerializationHelper.Serialize(request);
         }
 
-        /// <summary>The two-module configuration the stand-in reports, read as the host does it (J7).</summary>
+        /// <summary>The two-module configuration the stand-in reports, read as the host does it.</summary>
         public static string ConfigurationFrom(InstrumentServer instrument)
         {
             using (var control = new ControlIF())

@@ -10,7 +10,7 @@ namespace FusionGC.Tests.Jobs
     using Persistent.Drivers.Parameters;
     using Xunit;
 
-    /// <summary>J16-J22: the worker-side method jobs of ProcessIF, with the stand-in's two-module configuration (B is a TCD2).</summary>
+    /// <summary>The worker-side method jobs of ProcessIF, with the stand-in's two-module configuration (B is a TCD2).</summary>
     public class MethodJobsTests
     {
         private readonly List<string> mLog = new List<string>();

@@ -18,7 +18,7 @@ namespace FusionGC.Tests.Jobs
     using Persistent.Drivers.Parameters;
     using Xunit;
 
-    /// <summary>J10-J13 behind the licence check, on a kernel kept online through its own driver request (jobs.md B.0, B.2).</summary>
+    /// <summary>The run jobs behind the licence check, on a kernel kept online through its own driver request.</summary>
     public class RunJobsTests
     {
         private const string Module = "/methods/userMethods/EZChromMethod/modules/module";
@@ -124,7 +124,7 @@ namespace FusionGC.Tests.Jobs
                 Until(() => s.RunStates(EDeviceRunStates.PreRun, EDeviceRunStates.Run, EDeviceRunStates.Idle));
                 Assert.True(s.Logged(Resources.RunStartedOnInstrument));
 
-                // J13: Idle and a started PreRun send E48, a PreRun before the start does not; Running sends it too.
+                // Idle and a started PreRun send E48, a PreRun before the start does not; Running sends it too.
                 Func<int> aborts = () => s.Instrument.Requests.Count(r => r.EndsWith("!cmd.abort", StringComparison.Ordinal));
                 int sent = aborts();
                 s.Kernel.AbortRun();

@@ -23,7 +23,7 @@ namespace FusionGC.Tests.Jobs
     using Persistent.Drivers.Views;
     using Xunit;
 
-    /// <summary>The window jobs (J6, J23, J24, J25) under Xvfb, through their own presenters and views.</summary>
+    /// <summary>The window jobs under Xvfb, through their own presenters and views.</summary>
     public class ScreenJobsTests
     {
         /// <summary>Records the help topics instead of opening the help file.</summary>
