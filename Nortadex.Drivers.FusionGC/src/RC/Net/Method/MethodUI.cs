@@ -88,11 +88,11 @@ namespace Nortadex.Drivers.FusionGC.RC.Net.Method
         {
             LogTraces.RCnetApi.Trace(CultureInfo.InvariantCulture, "MethodUI.SetConfigSettings()");
 
-            DeserializationErrorCollection notUsed;
+            DeserializationErrorCollection deserializationErrors;
             // The method, the presenter and the trace subscriptions are refreshed only when the
             // configuration deserialized; on failure the previous state stays and the errors go to
             // the log.
-            if (mConfiguration.Deserialize(xmlConfigSettings, out notUsed))
+            if (mConfiguration.Deserialize(xmlConfigSettings, out deserializationErrors))
             {
                 mMethod.ConfigurationChanged();
                 mMethodPresenter.ConfigurationChanged();
@@ -103,7 +103,7 @@ namespace Nortadex.Drivers.FusionGC.RC.Net.Method
             }
             else
             {
-                DoLogEntry(Resource.Resources.FailedToApplyConfigurationSettings, notUsed.BuildResolutionErrorReport());
+                DoLogEntry(Resource.Resources.FailedToApplyConfigurationSettings, deserializationErrors.BuildResolutionErrorReport());
             }
         }
 
@@ -119,17 +119,17 @@ namespace Nortadex.Drivers.FusionGC.RC.Net.Method
             mMethodPresenter.DisconnectBackFlushFromTemperatureTimeProgram();
 
             // Update MethodParameters
-            DeserializationErrorCollection jtkpMethodDeserializationErrors;
+            DeserializationErrorCollection methodDeserializationErrors;
             // MethodChanged runs only on success, so after a failed deserialization the back flush
             // link stays disconnected until the next successful call.
-            if (mMethod.Deserialize(xmlMethodSettings, out jtkpMethodDeserializationErrors))
+            if (mMethod.Deserialize(xmlMethodSettings, out methodDeserializationErrors))
             {
                 // Update other controls         
                 mMethodPresenter.MethodChanged();
             }
             else
             {
-                DoLogEntry(Resource.Resources.FailedToApplyMethodSettings, jtkpMethodDeserializationErrors.BuildResolutionErrorReport());
+                DoLogEntry(Resource.Resources.FailedToApplyMethodSettings, methodDeserializationErrors.BuildResolutionErrorReport());
             }
         }
 
@@ -167,13 +167,13 @@ namespace Nortadex.Drivers.FusionGC.RC.Net.Method
             
             // The handler is copied into a local first, so an unsubscribe between the null test
             // and the call cannot leave a null delegate to invoke.
-            var area = LogEntry;
-            if (area != null)
+            var handler = LogEntry;
+            if (handler != null)
             {
                 // The message is a composite format string, so any literal braces in a resource
                 // text would make string.Format throw.
                 string messageToLog = string.Format(CultureInfo.CurrentCulture, message, arguments);
-                area(messageToLog, messageToLog);
+                handler(messageToLog, messageToLog);
             }
         }
 
@@ -183,9 +183,9 @@ namespace Nortadex.Drivers.FusionGC.RC.Net.Method
         {
             LogTraces.RCnetApi.Trace(CultureInfo.InvariantCulture, "MethodUI.DoUpdateExpectedTrace()");
             
-            var area = UpdateExpectedTrace;
-            if (area != null)
-                area(traceNumber, time, data);
+            var handler = UpdateExpectedTrace;
+            if (handler != null)
+                handler(traceNumber, time, data);
         }
 
         #endregion
@@ -198,38 +198,38 @@ namespace Nortadex.Drivers.FusionGC.RC.Net.Method
         /// </summary>
         private void Trace1_RampedProgramChanged(object sender, EventArgs e)
         {
-            double[] notUsed = null;
+            double[] time = null;
             double[] data = null;
 
-            GetTraceData(0, out notUsed, out data);
-            DoUpdateExpectedTrace(1, notUsed, data);
+            GetTraceData(0, out time, out data);
+            DoUpdateExpectedTrace(1, time, data);
         }
         
         private void Trace2_RampedProgramChanged(object sender, EventArgs e)
         {
-            double[] notUsed = null;
+            double[] time = null;
             double[] data = null;
 
-            GetTraceData(1, out notUsed, out data);
-            DoUpdateExpectedTrace(2, notUsed, data);
+            GetTraceData(1, out time, out data);
+            DoUpdateExpectedTrace(2, time, data);
         }
         
         private void Trace3_RampedProgramChanged(object sender, EventArgs e)
         {
-            double[] notUsed = null;
+            double[] time = null;
             double[] data = null;
 
-            GetTraceData(2, out notUsed, out data);
-            DoUpdateExpectedTrace(3, notUsed, data);
+            GetTraceData(2, out time, out data);
+            DoUpdateExpectedTrace(3, time, data);
         }
         
         private void Trace4_RampedProgramChanged(object sender, EventArgs e)
         {
-	        double[] notUsed = null;
+	        double[] time = null;
 	        double[] data = null;
 
-	        GetTraceData(3, out notUsed, out data);
-	        DoUpdateExpectedTrace(4, notUsed, data);
+	        GetTraceData(3, out time, out data);
+	        DoUpdateExpectedTrace(4, time, data);
         }
 
         /// <summary>
@@ -346,13 +346,13 @@ namespace Nortadex.Drivers.FusionGC.RC.Net.Method
             var methodResolution = new System.Collections.Generic.List<string>();
             methodResolution.Add(Resource.Resources.MethodResolutionInformation);
 
-            DeserializationErrorCollection jtkpDeserializationErrors;
-            mMethod.Deserialize(xmlMethodSettings, out jtkpDeserializationErrors);
+            DeserializationErrorCollection deserializationErrors;
+            mMethod.Deserialize(xmlMethodSettings, out deserializationErrors);
             
             // The first resolution line is always the general information text; the error report
             // is added only when there are errors.
-            if (jtkpDeserializationErrors.Count > 0)
-                methodResolution.Add(jtkpDeserializationErrors.BuildResolutionErrorReport());
+            if (deserializationErrors.Count > 0)
+                methodResolution.Add(deserializationErrors.BuildResolutionErrorReport());
 
             mMethodView.SetMethodResolutionText(new System.Collections.ObjectModel.Collection<string>(methodResolution));
         }

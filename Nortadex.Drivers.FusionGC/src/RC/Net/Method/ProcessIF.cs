@@ -78,11 +78,11 @@ namespace Nortadex.Drivers.FusionGC.RC.Net.Method
         public void SetMethodSettings(string xmlMethodSettings)
         {
             LogTraces.RCnetApi.Trace("ProcessIF.SetMethodSettings()");
-            DeserializationErrorCollection notUsed;
+            DeserializationErrorCollection deserializationErrors;
 
-            if (!mMethod.Deserialize(xmlMethodSettings, out notUsed))
+            if (!mMethod.Deserialize(xmlMethodSettings, out deserializationErrors))
             {
-                DoLogEntry(Resources.FailedToApplyMethodSettings, notUsed.BuildResolutionErrorReport());
+                DoLogEntry(Resources.FailedToApplyMethodSettings, deserializationErrors.BuildResolutionErrorReport());
             }
         }
 
@@ -112,15 +112,15 @@ namespace Nortadex.Drivers.FusionGC.RC.Net.Method
         {
             LogTraces.RCnetApi.Trace("ProcessIF.SetConfigSettings()");
 
-            DeserializationErrorCollection notUsed;
-            if (mConfiguration.Deserialize(xmlConfigSettings, out notUsed))
+            DeserializationErrorCollection deserializationErrors;
+            if (mConfiguration.Deserialize(xmlConfigSettings, out deserializationErrors))
             {
                 // Notify MethodParameters
                 mMethod.ConfigurationChanged();
             }
             else
             {
-                DoLogEntry(Resources.FailedToApplyConfigurationSettings, notUsed.BuildResolutionErrorReport());
+                DoLogEntry(Resources.FailedToApplyConfigurationSettings, deserializationErrors.BuildResolutionErrorReport());
             }
         }
 
@@ -387,12 +387,12 @@ namespace Nortadex.Drivers.FusionGC.RC.Net.Method
         {
             LogTraces.RCnetApi.Trace("ProcessIF.DoDriverRequest()");
             
-            var area = DriverRequest;
-            if (area != null)
+            var handler = DriverRequest;
+            if (handler != null)
             {
                 // The request list is passed by reference, so a handler may replace the array; the
                 // replacement is not returned to the caller.
-                area(identifiers, ref driverRequestList);
+                handler(identifiers, ref driverRequestList);
             }
         }
 
@@ -400,11 +400,11 @@ namespace Nortadex.Drivers.FusionGC.RC.Net.Method
         {
             LogTraces.RCnetApi.Trace("ProcessIF.DoLogEntry()");
             
-            var area = LogEntry;
-            if (area != null)
+            var handler = LogEntry;
+            if (handler != null)
             {
                 string messageToLog = string.Format(CultureInfo.CurrentCulture, message, arguments);
-                area(messageToLog, messageToLog);
+                handler(messageToLog, messageToLog);
             }
         }
 
