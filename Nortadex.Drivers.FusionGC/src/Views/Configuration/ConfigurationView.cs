@@ -224,7 +224,7 @@ namespace Nortadex.Drivers.FusionGC.Views.Configuration
         /// Sets selection state on all controls in the view to readonly or not
         /// </summary>
         /// <param name="editionAllowed"></param>
-        public void SetReadOnly(bool editionAllowed)
+        public void SetEditionAllowed(bool editionAllowed)
         {
             // Only the activate-communication button is toggled here. The other controls keep the
             // read-only states set in the constructor and designer.
@@ -334,9 +334,8 @@ namespace Nortadex.Drivers.FusionGC.Views.Configuration
                 mStatusBarView.WriteMessage(DriverMessageLevel.Error, errorMessage);
             }
 
-            // This re-enables the button despite the name. SetReadOnly's argument means "edition
-            // allowed", so true enables and false disables.
-            SetReadOnly(true);
+            // This re-enables the button.
+            SetEditionAllowed(true);
         }
 
 
@@ -351,7 +350,7 @@ namespace Nortadex.Drivers.FusionGC.Views.Configuration
                 // The button is disabled for the whole round trip. ActivateCommunicationDone is
                 // the only place in this view that re-enables it, so a response that never arrives
                 // leaves it disabled.
-                SetReadOnly(false);
+                SetEditionAllowed(false);
 
                 // Inform user that it is busy
                 mStatusBarView.WriteMessage(DriverMessageLevel.Info, Resources.WaitingForConfiguration);

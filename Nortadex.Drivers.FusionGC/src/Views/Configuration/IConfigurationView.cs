@@ -14,7 +14,7 @@ namespace Nortadex.Drivers.FusionGC.Views.Configuration
         /// <summary>
         /// editionAllowed true lets the user edit; false makes the fields read-only.
         /// </summary>
-        void SetReadOnly(bool editionAllowed);
+        void SetEditionAllowed(bool editionAllowed);
         ITextView IPAddressView { get;}
         ITextView PartNumberView { get; }
         ITextView SerialNumberView { get; }

@@ -19,7 +19,7 @@ namespace Nortadex.Drivers.FusionGC.Views.Method
 
         void ShowHelp();
         bool IsValid();
-        void SetReadOnly(bool editionAllowed);
+        void SetEditionAllowed(bool editionAllowed);
 
         ITextView SamplingTimeView { get; }
         IBooleanView ScanEventsContinuousView { get; }

@@ -111,10 +111,9 @@ namespace Nortadex.Drivers.FusionGC.Views.Method
         }
 
         /// <summary>
-        /// A true argument enables the whole view, so the parameter means edit is allowed, not
-        /// read-only.
+        /// A true argument enables the whole view.
         /// </summary>
-        public void SetReadOnly(bool editionAllowed)
+        public void SetEditionAllowed(bool editionAllowed)
         {
             Enabled = editionAllowed;
         }

@@ -324,7 +324,7 @@ namespace Nortadex.Drivers.FusionGC.RC.Net.Method
         {
             LogTraces.RCnetApi.Trace(CultureInfo.InvariantCulture, "MethodUI.SetReadOnlyMode({0})", readOnly);
             // The value passed to the view is the negation of readOnly.
-            mMethodView.SetReadOnly(!readOnly);
+            mMethodView.SetEditionAllowed(!readOnly);
         }
 
         #endregion
