@@ -264,7 +264,7 @@ namespace Nortadex.Drivers.FusionGC.Views.Configuration
             resources.ApplyResources(this.mActivateCommunicationButton, "mActivateCommunicationButton");
             this.mActivateCommunicationButton.Name = "mActivateCommunicationButton";
             this.mActivateCommunicationButton.UseVisualStyleBackColor = true;
-            this.mActivateCommunicationButton.Click += new System.EventHandler(this.mCommunicationTabPage_Click);
+            this.mActivateCommunicationButton.Click += new System.EventHandler(this.mActivateCommunicationButton_Click);
             // 
             // mModulesConfigurationTabPage
             // 

@@ -342,7 +342,7 @@ namespace Nortadex.Drivers.FusionGC.Views.Configuration
         /// <summary>
         /// Activate communication button click
         /// </summary>
-        private void mCommunicationTabPage_Click(object sender, EventArgs e)
+        private void mActivateCommunicationButton_Click(object sender, EventArgs e)
         {
             // Verify IP Address
             if (IsValid() && DriverRequest != null)
