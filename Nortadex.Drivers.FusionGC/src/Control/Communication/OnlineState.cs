@@ -136,23 +136,23 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
         /// </summary>
         public override void GetStatusFromInstrument()
         {
-            var dummyConfiguration = new ConfigurationParameters();
+            var configurationCopy = new ConfigurationParameters();
             try
             {
-                var status = new StatusParameters(dummyConfiguration);
+                var status = new StatusParameters(configurationCopy);
 
                 // The configuration and status are copied out under the lock, and the instrument
                 // is polled on those copies without holding it. Only the final write-back takes
                 // the lock again.
                 using (ParametersProvider<ActualSettings>.Accessor parameters = Owner.ServiceProvider.Parameters.Lock)
                 {
-                    dummyConfiguration.CopyValuesFrom(parameters.Parameters.Configuration);
+                    configurationCopy.CopyValuesFrom(parameters.Parameters.Configuration);
                     status.CopyValuesFrom(parameters.Parameters.Status);
                 }
 
                 this.FillInstrumentStatusValues(status);
 
-                int numberOfModules = dummyConfiguration.NumberOfModulesInstalled.Value;
+                int numberOfModules = configurationCopy.NumberOfModulesInstalled.Value;
                 this.FillModuleStatusValues(numberOfModules, status);
 
                 using (ParametersProvider<ActualSettings>.Accessor parameters = Owner.ServiceProvider.Parameters.Lock)

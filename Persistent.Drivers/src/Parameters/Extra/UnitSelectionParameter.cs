@@ -21,17 +21,17 @@ namespace Persistent.Drivers.Parameters.Extra
          // The array is kept by reference, and its order defines the enum indices used by Value.
          mUnits = elements;
 
-         string[] elementsty = new string[elements.Length];
+         string[] unitNames = new string[elements.Length];
 
          int i = 0;
          foreach (Unit element in elements)
          {
             // Display strings are built in the same order as mUnits, so index i in the enum list
             // maps to mUnits[i].
-            elementsty[i++] = Tools.UnitToString(element);
+            unitNames[i++] = Tools.UnitToString(element);
          }
 
-         BuildList(elementsty, selected);
+         BuildList(unitNames, selected);
       }
 
       /// <summary>
