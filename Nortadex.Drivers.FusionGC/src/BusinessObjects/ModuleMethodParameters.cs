@@ -67,7 +67,7 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
             // The temperature program is built with a starting temperature of 50 and a rate of 20;
             // its column limits are set by SetTemperatureTableProperties below.
             this.ColumnTemperatureProgram = new RampedProgramParameter("ColumnTemperatureProgram", Resources.ColumnTemperatureProgram, 11, 50d, 20d, Unit.DegreeCelsius);
-            this.ColumnTemperatureProgramDataPresenter = new RampedProgramDataPresenter(this.ColumnTemperatureProgram, (UnitSelectionParameter)null);
+            this.ColumnTemperatureProgramDataPresenter = new RampedProgramDataPresenter(this.ColumnTemperatureProgram, null);
 
             // Starts at -1 and is overwritten at once with the detector id passed in.
             this.ModuleDetectorType = new NumericalParameter<int>("Detector type", Resources.Detector, -1, Unit.None);

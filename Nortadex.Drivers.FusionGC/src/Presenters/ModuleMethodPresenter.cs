@@ -319,7 +319,7 @@ namespace Nortadex.Drivers.FusionGC.Presenters
 		{
 			int injectTime = 0;
 			// Any injector type not listed here, including None, falls through and yields 0.
-			switch (((InjectorType)config.ModuleInjectorType.GetValueAsEnum(moduleIndex)))
+			switch (config.ModuleInjectorType.GetValueAsEnum(moduleIndex))
 			{
 				case InjectorType.BackFlushOneMicroLiter:
 					injectTime = 250;

@@ -460,7 +460,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
             if (!moduleMethodParameters.DisableModule.Value)
             {
                 this.DownloadModuleInjectorParameters(moduleName, moduleMethodParameters, isBackFlush);
-                Owner.HardwareLayer.DownloadColumnPressureValue(moduleName, ((NumericalParameter<double>)moduleMethodParameters.ColumnPressure).Value.ConvertDoubleToInteger());
+                Owner.HardwareLayer.DownloadColumnPressureValue(moduleName, moduleMethodParameters.ColumnPressure.Value.ConvertDoubleToInteger());
                 Owner.HardwareLayer.DownloadTemperatureProgram(moduleName, ModuleMethodParameters.GetRampTimeProgramInJsonForm(moduleMethodParameters.ColumnTemperatureProgram));
                 try
                 {
@@ -588,7 +588,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
         {
             moduleMethodParameters.DisableModule.Value = Owner.HardwareLayer.UploadDisableModuleValue(moduleName);
             this.UploadModuleInjectorParameters(moduleName, moduleMethodParameters, isBackFlush);
-            ((NumericalParameter<double>)moduleMethodParameters.ColumnPressure).Value = Owner.HardwareLayer.UploadColumnPressureValue(moduleName);
+            moduleMethodParameters.ColumnPressure.Value = Owner.HardwareLayer.UploadColumnPressureValue(moduleName);
             ModuleMethodParameters.SetRampTimeProgramInJsonForm(moduleMethodParameters.ColumnTemperatureProgram, Owner.HardwareLayer.UploadTemperatureProgram(moduleName));
 
             // This uses the detector type stored by UpdateModuleStructure when the state was
@@ -930,10 +930,10 @@ namespace Nortadex.Drivers.FusionGC.Control.Communication
                     status.ModulesStatus[i].FlowManifoldHeater.Value = Owner.HardwareLayer.GetFlowManifoldHeaterStatusValue(moduleName);
                     status.ModulesStatus[i].InjectorTemperature.Value = Owner.HardwareLayer.GetInjectorTemperatureStatusValue(moduleName);
                     status.ModulesStatus[i].InjectorTemperatureSetPoint.Value = Owner.HardwareLayer.GetInjectorTemperatureSetPointStatusValue(moduleName);
-                    ((NumericalParameter<double>)status.ModulesStatus[i].SetColumnHeadPressure).Value = Owner.HardwareLayer.GetColumnHeadPressureSetPointStatusValue(moduleName);
+                    status.ModulesStatus[i].SetColumnHeadPressure.Value = Owner.HardwareLayer.GetColumnHeadPressureSetPointStatusValue(moduleName);
                     status.ModulesStatus[i].SetColumnTemperature.Value = Owner.HardwareLayer.GetColumnHeaderTemperatureSetPointStatusValue(moduleName);
                     status.ModulesStatus[i].TCDTemperature.Value = Owner.HardwareLayer.GetTCDHeaterTemperatureStatusValue(moduleName);
-                    ((NumericalParameter<double>)status.ModulesStatus[i].ActualColumnHeadPressure).Value = Owner.HardwareLayer.GetColumnHeadPressureStatusValue(moduleName);
+                    status.ModulesStatus[i].ActualColumnHeadPressure.Value = Owner.HardwareLayer.GetColumnHeadPressureStatusValue(moduleName);
                     status.ModulesStatus[i].ActualColumnTemperature.Value = Owner.HardwareLayer.GetColumnHeaderTemperatureStatusValue(moduleName);
                     // This runs only after all readings for the slot are filled in.
                     status.ModulesStatus[i].DetermineModuleStatus(i);

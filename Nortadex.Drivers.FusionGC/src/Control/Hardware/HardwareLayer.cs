@@ -33,7 +33,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Hardware
         /// Hardware Layer will transmit event to lower layer i.e. HTTP Communication.
         /// </summary>
         public HardwareLayer()
-            : this((IHttpCommunication)new HttpCommunication())
+            : this(new HttpCommunication())
         {
             LogTraces.Driver.Trace("HardwareLayer.HardwareLayer()");
         }
