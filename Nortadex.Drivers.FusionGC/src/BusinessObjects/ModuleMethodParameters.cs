@@ -183,7 +183,6 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
         /// <returns>Temperature Profile in Json Form</returns>
         public static string GetRampTimeProgramInJsonForm(RampedProgramParameter parameter)
         {
-            string rampTimeProgramInJsonForm = string.Empty;
             // The JSON holds RowCount - 1 rows, so the last row of the program is never written. A
             // program of 3 rows gives a 2-element array.
             TemperatureProgramRowToDownload[] rowsList = new TemperatureProgramRowToDownload[parameter.RowCount - 1];
@@ -197,9 +196,7 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
 
             // Field names and order in the JSON come from the DataMember attributes: value, rate,
             // holdTime.
-            rampTimeProgramInJsonForm = JsonHelper.Serialize<TemperatureProgramRowToDownload[]>(rowsList);
-
-            return rampTimeProgramInJsonForm;
+            return JsonHelper.Serialize<TemperatureProgramRowToDownload[]>(rowsList);
         }
 
         /// <summary>

@@ -302,9 +302,7 @@ namespace Nortadex.Drivers.FusionGC.Presenters
         {
             // Checks the text shown in the view against the parameter's mask, not the stored
             // value.
-            bool isValidIP = mConfiguration.IPAddress.Mask.IsMatch(mView.IPAddressView.Value);
-
-            return isValidIP;
+            return mConfiguration.IPAddress.Mask.IsMatch(mView.IPAddressView.Value);
         }
 
         private void UseIPAddress_ValueChanged(object sender, BooleanValueChangedEventArgs e)

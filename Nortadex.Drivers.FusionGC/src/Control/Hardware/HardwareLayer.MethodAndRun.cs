@@ -26,15 +26,12 @@ namespace Nortadex.Drivers.FusionGC.Control.Hardware
         public int GetDetectorType(ModuleName moduleName)
         {
             string moduleString = this.GetModuleString(moduleName);
-            string command = String.Empty;
 
             // Only the last character of the module string is used, so ModuleName.ModuleB gives
             // "moduleB" and the path module B.
-            command = FormCommand(this.mIPAddress, string.Format(CultureInfo.InvariantCulture, "/system/modules/module{0}/moduleInfo/moduleSpec/detector", moduleString[moduleString.Length - 1]));
+            string command = FormCommand(this.mIPAddress, string.Format(CultureInfo.InvariantCulture, "/system/modules/module{0}/moduleInfo/moduleSpec/detector", moduleString[moduleString.Length - 1]));
             mHttpCommunication.CreateRequest(command, Timeout, Timeout);
-            int type = Convert.ToInt32(mHttpCommunication.ResponseAsString, NumberFormatInfo.InvariantInfo);
-
-            return type;
+            return Convert.ToInt32(mHttpCommunication.ResponseAsString, NumberFormatInfo.InvariantInfo);
         }
 
         /// <summary>

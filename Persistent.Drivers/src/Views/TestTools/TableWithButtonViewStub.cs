@@ -79,10 +79,7 @@ namespace Persistent.Drivers.Views.TestTools
         /// </summary>
         public bool IsValid(out string message)
         {
-            bool table = this.mTableView.IsValid(out message);
-
-            bool ok = table;
-            return ok;
+            return this.mTableView.IsValid(out message);
         }
     }
 }
