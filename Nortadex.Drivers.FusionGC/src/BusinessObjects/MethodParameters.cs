@@ -73,8 +73,8 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
             this.Configuration = configuration;
             this.EnableSampleHeater = new BooleanParameter("EnableSampleHeater", Resources.Enable, true, Resources.Yes, Resources.No);
             this.ContinuousScanEvents = new BooleanParameter("ContinuousScanEvents", Resources.Continuous, false, Resources.Yes, Resources.No);
-            this.SampleInletHeaterTemperature = new NumericalParameter<int>("SampleInletHeaterTemperature", Resources.Temperature, 100, new Bounds<int>(20, 140), Unit.DegreeCelsius);
-            this.SamplingTime = new NumericalParameter<int>("SamplingTime", Resources.SamplingTime, 15, new Bounds<int>(0, 60), Unit.Seconds);
+            this.SampleInletHeaterTemperature = new NumericalParameter<int>("SampleInletHeaterTemperature", Resources.Temperature, MethodConstants.DefaultSampleInletHeater, new Bounds<int>(MethodConstants.SampleInletHeaterLowerLimit, MethodConstants.SampleInletHeaterUpperLimit), Unit.DegreeCelsius);
+            this.SamplingTime = new NumericalParameter<int>("SamplingTime", Resources.SamplingTime, MethodConstants.DefaultSamplingTime, new Bounds<int>(MethodConstants.SamplingTimeLowerLimit, MethodConstants.SamplingTimeUpperLimit), Unit.Seconds);
 
             // Four module slots are always created, whatever number is installed; the loops in
             // ConfigurationChanged, Print and PrintAuditTrail only visit the first
@@ -88,7 +88,7 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
             this.ModuleParameters[3] = new ModuleMethodParameters("ModuleDParameters", string.Concat(Resources.Module, " ", Resources.ModuleNameD), configuration.ModuleConfiguration.ModuleDetectorType.GetValue(3));
 
             this.EnableSampleConditionerHeater = new BooleanParameter("EnableSampleConditionerHeater", Resources.EnableHeater, true, Resources.Yes, Resources.No);
-            this.PurgeTime = new NumericalParameter<int>("PurgeTime", Resources.PurgeTime, 0, new Bounds<int>(0, 3600), Unit.Seconds);
+            this.PurgeTime = new NumericalParameter<int>("PurgeTime", Resources.PurgeTime, MethodConstants.DefaultPurgeTime, new Bounds<int>(MethodConstants.PurgeTimeLowerLimit, MethodConstants.PurgeTimeUpperLimit), Unit.Seconds);
             this.PurgeFlowRate = new EnumParameter<SampleConditionerFlowRate>("PurgeFlowRate", Resources.PurgeFlowRate, Unit.None, new string[] { Resources.High, Resources.Low }, SampleConditionerFlowRate.High);
 
             // Every module shares the one ModuleConfiguration instance of the configuration, so

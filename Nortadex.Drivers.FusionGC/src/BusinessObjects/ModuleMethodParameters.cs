@@ -41,13 +41,13 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
             this.DetectorType = detectorID;
             this.DisableModule = new BooleanParameter("DisableModule", Resources.DisableModule, false, Resources.Yes, Resources.No);
 
-            this.InjectorTemperature = new NumericalParameter<int>("InjectorTemperature", Resources.Temperature, 90, Unit.DegreeCelsius);
+            this.InjectorTemperature = new NumericalParameter<int>("InjectorTemperature", Resources.Temperature, MethodConstants.DefaultInjectorTemperature, Unit.DegreeCelsius);
             // Injector temperature stays limited to 20 to 100 and is not changed by
             // UpdateParameterBounds.
-            this.InjectorTemperature.Bounds = new Bounds<int>(20, 100);
-            this.InjectTime = new NumericalParameter<int>("InjectTime", Resources.InjectTime, 30, Unit.mSeconds);
+            this.InjectorTemperature.Bounds = new Bounds<int>(MethodConstants.InjectorTemperatureLowerLimit, MethodConstants.InjectorTemperatureUpperLimit);
+            this.InjectTime = new NumericalParameter<int>("InjectTime", Resources.InjectTime, MethodConstants.DefaultInjectTime, Unit.mSeconds);
 
-            this.BackFlushTime = new NumericalParameter<int>("BackflushTime", Resources.BackflushTime, 2, Unit.Seconds);
+            this.BackFlushTime = new NumericalParameter<int>("BackflushTime", Resources.BackflushTime, MethodConstants.DefaultBackFlush, Unit.Seconds);
 
             string[] dataRatesTCD2 = new string[] { Resources.Fifty, Resources.OneHundred, Resources.TwoHundred, Resources.FourHundred };
             this.TCDDataRate2 = new EnumParameter<DataRateTCD2>("TCDDataRate2", Resources.DataRate, Unit.Hertz, dataRatesTCD2, DataRateTCD2.TwoHundred);
@@ -60,13 +60,13 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
             this.UnitSelection = new UnitSelectionParameter("UnitSelection", "UnitSelection", new Unit[] { Unit.PSI, Unit.KPascal }, 0);
             // Column pressure is 10 to 50 with a default of 30, in the unit held by UnitSelection;
             // psia shows no decimals and the other unit shows one.
-            this.ColumnPressure = new PressureParameter("ColumnPressure", Resources.ColumnPressure, 30d, new Bounds<double>(10d, 50d), this.UnitSelection.ValueAsUnit, 0);
+            this.ColumnPressure = new PressureParameter("ColumnPressure", Resources.ColumnPressure, MethodConstants.DefaultColumnPressure, new Bounds<double>(MethodConstants.ColumnPressureLowerLimit, MethodConstants.ColumnPressureUpperLimit), this.UnitSelection.ValueAsUnit, 0);
             this.ColumnPressure.UserDefinedPrecisions.Add(Unit.PSI, 0);
             this.ColumnPressure.UserDefinedPrecisions.Add(Unit.KPascal, 1);
 
             // The temperature program is built with a starting temperature of 50 and a rate of 20;
             // its column limits are set by SetTemperatureTableProperties below.
-            this.ColumnTemperatureProgram = new RampedProgramParameter("ColumnTemperatureProgram", Resources.ColumnTemperatureProgram, 11, 50d, 20d, Unit.DegreeCelsius);
+            this.ColumnTemperatureProgram = new RampedProgramParameter("ColumnTemperatureProgram", Resources.ColumnTemperatureProgram, 11, MethodConstants.TemperatureProgramInitialSetPoint, MethodConstants.TemperatureProgramInitialHoldTime, Unit.DegreeCelsius);
             this.ColumnTemperatureProgramDataPresenter = new RampedProgramDataPresenter(this.ColumnTemperatureProgram, null);
 
             // Starts at -1 and is overwritten at once with the detector id passed in.
@@ -282,7 +282,7 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
 
             // Detector type 3 prints the second TCD data rate list; any other id, including -1,
             // prints the first.
-            if (this.DetectorType == 3)
+            if (this.DetectorType == (int)BusinessObjects.DetectorType.TCD2)
             {
                 printer.StartSection("Detector", Resources.Detector + " - " + Resources.TCD + "2");
                 printer.PrintParameter(this.TCDDataRate2);
@@ -316,7 +316,7 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
 
             // The data rate branch follows the old method's detector type, so a change of detector
             // type between the two methods compares the old detector's rate only.
-            if (oldMethod.ModuleParameters[moduleIndex].DetectorType == 3)
+            if (oldMethod.ModuleParameters[moduleIndex].DetectorType == (int)BusinessObjects.DetectorType.TCD2)
             {
                 printer.PrintAuditTrailIfParameterChanged(this.Name, oldMethod.ModuleParameters[moduleIndex].TCDDataRate2, newMethod.ModuleParameters[moduleIndex].TCDDataRate2);
             }
@@ -362,8 +362,8 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
             // The setpoint's upper limit of 300 and the rate's upper limit of 10, set at
             // construction, are replaced by this module's hardware limits; the lower limits stay
             // at 30 and 0.1.
-            this.ColumnTemperatureProgram.SetPointColumn.Bounds = new Bounds<double>(30d, System.Convert.ToDouble(configuration.ModuleConfiguration.MaxColumnTemperature.GetValue(moduleIndex)));
-            this.ColumnTemperatureProgram.RateColumn.Bounds = new Bounds<double>(0.1, System.Convert.ToDouble(configuration.ModuleConfiguration.MaxColumnRampageStep.GetValue(moduleIndex)));
+            this.ColumnTemperatureProgram.SetPointColumn.Bounds = new Bounds<double>(MethodConstants.TemperatureColumnLowerLimit, System.Convert.ToDouble(configuration.ModuleConfiguration.MaxColumnTemperature.GetValue(moduleIndex)));
+            this.ColumnTemperatureProgram.RateColumn.Bounds = new Bounds<double>(MethodConstants.RateColumnLowerLimit, System.Convert.ToDouble(configuration.ModuleConfiguration.MaxColumnRampageStep.GetValue(moduleIndex)));
             // The sensitivity held in the container is reset to Standard.
             this.TCDSensitivity.ValueAsEnum = Sensitivity.Standard;
         }
@@ -375,7 +375,7 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
         {
             // Hold times and the running total are both limited to 0 to 3600 seconds of time units
             // and shown with no decimals or two decimals.
-            this.ColumnTemperatureProgram.HoldTimeColumn.Bounds = new Bounds<double>(0d, 3600d);
+            this.ColumnTemperatureProgram.HoldTimeColumn.Bounds = new Bounds<double>(0d, MethodConstants.TimeColumnUpperLimit);
             this.ColumnTemperatureProgram.HoldTimeColumn.Name = Resources.Time;
             this.ColumnTemperatureProgram.HoldTimeColumn.Unit = Unit.Seconds;
             this.ColumnTemperatureProgram.HoldTimeColumn.Precision = 0;
@@ -383,18 +383,18 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
             this.ColumnTemperatureProgram.RateColumn.Precision = 1;
             // These rate and setpoint bounds are only defaults until UpdateParameterBounds
             // replaces them with the module's limits.
-            this.ColumnTemperatureProgram.RateColumn.Bounds = new Bounds<double>(0.1, 10d);
+            this.ColumnTemperatureProgram.RateColumn.Bounds = new Bounds<double>(MethodConstants.RateColumnLowerLimit, MethodConstants.RateColumnUpperLimit);
             this.ColumnTemperatureProgram.RateColumn.Name = Resources.RampRate;
             this.ColumnTemperatureProgram.RateColumn.Unit = Unit.DegreeCelsiusPerMinute;
 
             this.ColumnTemperatureProgram.SetPointColumn.Precision = 1;
-            this.ColumnTemperatureProgram.SetPointColumn.Bounds = new Bounds<double>(30d, 300d);
+            this.ColumnTemperatureProgram.SetPointColumn.Bounds = new Bounds<double>(MethodConstants.TemperatureColumnLowerLimit, MethodConstants.TemperatureColumnUpperLimit);
             this.ColumnTemperatureProgram.SetPointColumn.Name = Resources.Temperature;
 
             this.ColumnTemperatureProgram.CurrentTimeColumn.Precision = 2;
             this.ColumnTemperatureProgram.CurrentTimeColumn.Name = Resources.Total;
             this.ColumnTemperatureProgram.CurrentTimeColumn.Unit = Unit.Seconds;
-            this.ColumnTemperatureProgram.CurrentTimeColumn.Bounds = new Bounds<double>(0d, 3600d);
+            this.ColumnTemperatureProgram.CurrentTimeColumn.Bounds = new Bounds<double>(0d, MethodConstants.TimeColumnUpperLimit);
         }
         #endregion
     }

@@ -305,11 +305,11 @@ namespace Nortadex.Drivers.FusionGC.Presenters
 
 			// The set point lower limit is fixed at 30.0, and the upper limit is the module's
 			// maximum column temperature.
-			mParameters.ColumnTemperatureProgram.SetPointColumn.Bounds = new Bounds<double>(30.0, Convert.ToDouble(config.ModuleConfiguration.MaxColumnTemperature.GetValue(moduleIndex)));
+			mParameters.ColumnTemperatureProgram.SetPointColumn.Bounds = new Bounds<double>(MethodConstants.TemperatureColumnLowerLimit, Convert.ToDouble(config.ModuleConfiguration.MaxColumnTemperature.GetValue(moduleIndex)));
 
 			// Ramp rate is between 0.1 and the module's maximum ramp step, so a zero rate cannot
 			// be entered.
-			mParameters.ColumnTemperatureProgram.RateColumn.Bounds = new Bounds<double>(0.1, Convert.ToDouble(config.ModuleConfiguration.MaxColumnRampageStep.GetValue(moduleIndex)));
+			mParameters.ColumnTemperatureProgram.RateColumn.Bounds = new Bounds<double>(MethodConstants.RateColumnLowerLimit, Convert.ToDouble(config.ModuleConfiguration.MaxColumnRampageStep.GetValue(moduleIndex)));
 		  }
 
 		/// <summary>
