@@ -195,12 +195,12 @@ namespace Nortadex.Drivers.FusionGC.Views.Configuration
             if (mHardwareZonesTabControl.SelectedTab == mCommunicationTabPage)
             {
                 // Show help for communication pane
-                mHelpLauncher.ShowHelp(this, "1");
+                mHelpLauncher.ShowHelp(this, HelpLauncher.ConfigurationPageTopicId);
             }
             else
             {
                 // Show help for instrument configuration pane
-                mHelpLauncher.ShowHelp(this, "2");
+                mHelpLauncher.ShowHelp(this, HelpLauncher.ModuleConfigurationPageTopicId);
             }
         }
 

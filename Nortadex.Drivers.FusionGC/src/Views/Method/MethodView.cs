@@ -74,10 +74,10 @@ namespace Nortadex.Drivers.FusionGC.Views.Method
             // module tab shares the other.
             if( mHardwareZonesTabControl.SelectedTab == mGeneralTabPage )
             {
-                mHelpLauncher.ShowHelp( this, "4" );
+                mHelpLauncher.ShowHelp( this, HelpLauncher.GeneralParameterMethodPageTopicId );
                 return;
             }
-            mHelpLauncher.ShowHelp( this, "5" );
+            mHelpLauncher.ShowHelp( this, HelpLauncher.ModuleMethodPageTopicId );
         }
 
         /// <summary>

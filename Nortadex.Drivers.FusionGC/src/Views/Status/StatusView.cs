@@ -148,7 +148,7 @@ namespace Nortadex.Drivers.FusionGC.Views.Status
         /// </summary>
         public void ShowHelp()
         {
-            mHelpLauncher.ShowHelp(this, "3");
+            mHelpLauncher.ShowHelp(this, HelpLauncher.StatusPageTopicId);
         }
 
     }
