@@ -78,7 +78,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Hardware
 
             // The instrument holds seconds and the driver milliseconds: a reply of "0.25" returns
             // 250.
-            return Convert.ToInt32(Convert.ToDouble(mHttpCommunication.ResponseAsString, CultureInfo.InvariantCulture) * 1000d, CultureInfo.CurrentCulture);
+            return Convert.ToInt32(Convert.ToDouble(mHttpCommunication.ResponseAsString, CultureInfo.InvariantCulture) * Constants.DriverConstants.SecondsToMillisecondsMultiplier, CultureInfo.CurrentCulture);
         }
 
         /// <summary>

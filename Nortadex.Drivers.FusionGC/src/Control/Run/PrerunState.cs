@@ -65,7 +65,7 @@ namespace Nortadex.Drivers.FusionGC.Control.Run
                     {
 
                         mRunStarted = false;
-                        Thread.Sleep(sleepTime * 1000);
+                        Thread.Sleep(sleepTime * Constants.DriverConstants.SecondsToMillisecondsMultiplier);
                         sleepTime = sleepTime + sleepTime;
                     }
                     else
