@@ -38,7 +38,7 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
         /// <summary>
         /// Default sampling time in seconds.
         /// </summary>
-        public const int SamplingTimeLowerLimit = 0; //milliseconds
+        public const int SamplingTimeLowerLimit = 0; //seconds
 
         /// <summary>
         /// Default sampling time in seconds.
@@ -48,7 +48,7 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
         /// <summary>
         /// Default sampling time in seconds.
         /// </summary>
-        public const int DefaultSamplingTime = 15; //milliseconds
+        public const int DefaultSamplingTime = 15; //seconds
 
         /// <summary>
         /// Maximum Temperature for Column in Celsius.

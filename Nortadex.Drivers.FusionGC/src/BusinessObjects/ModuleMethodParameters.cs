@@ -64,7 +64,7 @@ namespace Nortadex.Drivers.FusionGC.BusinessObjects
             this.ColumnPressure.UserDefinedPrecisions.Add(Unit.PSI, 0);
             this.ColumnPressure.UserDefinedPrecisions.Add(Unit.KPascal, 1);
 
-            // The temperature program is built with a starting temperature of 50 and a rate of 20;
+            // The temperature program is built with a starting temperature of 50 and a hold time of 20;
             // its column limits are set by SetTemperatureTableProperties below.
             this.ColumnTemperatureProgram = new RampedProgramParameter("ColumnTemperatureProgram", Resources.ColumnTemperatureProgram, 11, MethodConstants.TemperatureProgramInitialSetPoint, MethodConstants.TemperatureProgramInitialHoldTime, Unit.DegreeCelsius);
             this.ColumnTemperatureProgramDataPresenter = new RampedProgramDataPresenter(this.ColumnTemperatureProgram, null);

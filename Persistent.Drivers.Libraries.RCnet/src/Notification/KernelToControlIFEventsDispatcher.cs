@@ -301,7 +301,7 @@ namespace Persistent.Drivers.Libraries.RCnet.Notification
         [SuppressMessage("Microsoft.Design", "CA1009:DeclareEventHandlersCorrectly")]
         public event ErrorStateEventHandler SetDeviceErrorState;
 
-        #region IDispose Members
+        #region IDisposable Members
         /// <summary>
         /// Default finalizer if not disposed already
         /// </summary>
