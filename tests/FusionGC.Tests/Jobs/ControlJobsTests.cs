@@ -130,7 +130,7 @@ namespace FusionGC.Tests.Jobs
         }
 
         [Fact]
-        public void DisposeStopsTheKernelWithoutFurtherRequests()
+        public void TerminateKeepsTheKernelForTheNextRunAndDisposeStopsIt()
         {
             using (var instrument = new InstrumentServer())
             {
@@ -142,6 +142,10 @@ namespace FusionGC.Tests.Jobs
                     control.SetConfigSettings(cfg);
                     factory.Kernel.DriverRequest(Host.ActivateRequest());
                     Until(() => instrument.Requests.Any(r => r.EndsWith(":tcdHeater/$public/value", StringComparison.Ordinal)));
+
+                    control.TerminateDevice();
+                    string status = null;
+                    Until(() => { control.GetDeviceStatus(out status); return Value(status, "CommunicationState") == "1"; });
 
                     control.Dispose();
                     int requests = instrument.Requests.Length;

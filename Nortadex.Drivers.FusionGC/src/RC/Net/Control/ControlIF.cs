@@ -247,15 +247,8 @@ namespace Nortadex.Drivers.FusionGC.RC.Net.Control
 		{
 			Nortadex.Drivers.FusionGC.Logs.LogTraces.RCnetApi.Trace(CultureInfo.InvariantCulture, "ControlIF.TerminateDevice()");
 
-			// TerminateDevice runs after every run and again from Dispose, so the null check keeps
-			// a second call from disposing the kernel twice.
-			if (this.mKernel != null)
-			{
-				this.mKernel.Dispose();
-				// From here on every kernel-backed member, such as StartRun, GetDeviceStatus or
-				// UploadSettings, dereferences a null kernel until a new ControlIF is built.
-				this.mKernel = null;
-			}
+			// TerminateDevice runs after every run, so the kernel stays for the next run and is
+			// released in Dispose.
 		}
 
 		#endregion
@@ -639,9 +632,14 @@ namespace Nortadex.Drivers.FusionGC.RC.Net.Control
 
 			if (cleanManaged)
 			{
-				// Disposing also terminates the device, so the kernel is released even if
-				// TerminateDevice was never called.
+				// Disposing also terminates the device and releases the kernel, which TerminateDevice
+				// keeps for the next run; the null check keeps a second Dispose from disposing it twice.
 				this.TerminateDevice();
+				if (this.mKernel != null)
+				{
+					this.mKernel.Dispose();
+					this.mKernel = null;
+				}
 				if (this.mKernelEventDispatcher != null)
 				{
 					this.mKernelEventDispatcher.Dispose();
