@@ -111,6 +111,12 @@ namespace FusionGC.Tests.Framework
 
             Assert.True(XmlDeserialization.Deserialize(xml, configuration, out errors, true));
             Assert.Equal(140, configuration.Temperature.Value);
+
+            var times = new TableParameter("Times", "Times", 1);
+            var time = new TimeColumnParameter("T", "T", new Bounds<double>(0d, 10d), Unit.Minutes, 2);
+            times.AddColumn(time);
+            times.AddRow();
+            Assert.Throws<OutOfBoundsException<double>>(() => time.SetValue(0, 20d));
         }
 
         [Fact]

@@ -23,6 +23,8 @@ namespace Persistent.Drivers.Parameters.Physics
          // Time columns support only the units listed by the inner TimeParameter, which are
          // seconds and minutes.
          SupportedUnits = new List<Unit>((SettingsParameter as TimeParameter).GetSupportedUnitsArray());
+         // The inner TimeParameter is built without bounds, so they are set on it here.
+         (SettingsParameter as TimeParameter).Bounds = bounds;
       }
 
       /// <inheritdoc />
