@@ -256,13 +256,14 @@ namespace Persistent.Drivers.Reporting
             if (cleanManaged)
             {
                 // Throws if StartDocument was never called, because both writers are created
-                // there.
+                // there. The XML writer is closed first, as closing it flushes into the string
+                // writer.
+                mXmlWriter.Close();
+                mXmlWriter = null;
+
                 mStringWriter.Close();
                 mStringWriter.Dispose();
                 mStringWriter = null;
-
-                mXmlWriter.Close();
-                mXmlWriter = null;
             }
         }
 

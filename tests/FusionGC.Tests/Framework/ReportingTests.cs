@@ -53,6 +53,15 @@ namespace FusionGC.Tests.Framework
             Assert.Equal(temperature.ValueToString(), (string)parameters[0].Element("Value"));
             Assert.Equal(temperature.UnitToString(), (string)parameters[0].Element("Unit"));
             Assert.Equal("Run A", (string)parameters[2].Element("Value"));
+
+            Action failWhilePrinting = () =>
+            {
+                using (new Printer(new XmlPrinterBuilder(), "GC", "GC1", "Fusion", "GC"))
+                {
+                    throw new InvalidOperationException();
+                }
+            };
+            Assert.Throws<InvalidOperationException>(failWhilePrinting);
         }
 
         [Fact]
