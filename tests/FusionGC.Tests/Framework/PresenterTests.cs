@@ -3,6 +3,7 @@ namespace FusionGC.Tests.Framework
     using System.Collections.Generic;
     using Persistent.Drivers.Parameters;
     using Persistent.Drivers.Presenters;
+    using Persistent.Drivers.Presenters.ExtraTableDataPresenters;
     using Persistent.Drivers.Utilities;
     using Persistent.Drivers.Utilities.Units;
     using Persistent.Drivers.Views;
@@ -73,6 +74,18 @@ namespace FusionGC.Tests.Framework
 
                 buttons.EmitClearAllButtonClicked();
                 Assert.Equal(0, table.RowCount);
+            }
+        }
+
+        [Fact]
+        public void TimetableDoesNotReportTheEmptyTimeOfItsInitialsRow()
+        {
+            var table = new TableParameter("Events", "Events", 2);
+            table.AddColumn(new NumericalColumnParameter<double>("Time", "Time", Unit.Minutes));
+            table.AddRow();
+            using (var presenter = new TimetableDataPresenter(table, true, true))
+            {
+                Assert.DoesNotContain(new CellLocation(0, 0), presenter.InvalidCells);
             }
         }
 

@@ -186,14 +186,14 @@ namespace Persistent.Drivers.Presenters.ExtraTableDataPresenters
       get
       {
         Collection<CellLocation> cells = base.InvalidCells;
+        if (mHasInitialsRow)
+        {
+          // An empty time on the initials row is expected, so that cell is not reported as
+          // invalid.
+          cells.Remove(new CellLocation(0, 0));
+        }
         if (mDuplicatedTimeCellsHandler != null)
         {
-          if (mHasInitialsRow)
-          {
-            // An empty time on the initials row is expected, so that cell is not reported as
-            // invalid.
-            cells.Remove(new CellLocation(0, 0));
-          }
           Collection<int> duplicatedCellsCollection = mDuplicatedTimeCellsHandler.DuplicatedCells;
           foreach (int rowIndex in duplicatedCellsCollection)
           {
